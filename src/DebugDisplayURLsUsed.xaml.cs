@@ -1,5 +1,3 @@
-using XMLServices;
-using TaxCaseReturn;
 using System.Xml.XPath;
 using System.Windows;
 using System.Windows.Controls;

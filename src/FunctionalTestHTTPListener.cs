@@ -10,7 +10,6 @@ using System.Reflection;
 using System.Windows.Markup.Localizer;
 using System.Windows.Controls.Primitives;
 using System.Windows.Forms;
-using TaxCaseReturn;
 
 using System.ComponentModel;
 

@@ -1422,7 +1422,7 @@ namespace TurboTax
       this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
       this.helpToolStripMenuItem.Size = new System.Drawing.Size(40, 20);
       this.helpToolStripMenuItem.Text = "&Help";
-      this.helpToolStripMenuItem.DropDownOpened += new System.EventHandler(this.helpMenuOpening);
+      this.helpToolStripMenuItem.DropDownOpening += new System.EventHandler(this.helpMenuOpening);
       // 
       // moreAboutThisScreenToolStripMenuItem
       // 

@@ -1,17 +1,14 @@
 using System;
 using System.Windows.Forms;
 using Intuit.Ctg.Map;
-using Intuit.Ctg.Map.Configuration;
 using Intuit.Ctg.Map.Mediator;
 using Intuit.Ctg.Map.UI;
 using Intuit.Ctg.Map.UI.WinForm;
 using Intuit.Ctg.Wte.Kernel;
-using Intuit.Ctg.Wte.Kernel.Configuration;
 using Intuit.Ctg.Wte.Kernel.Config;
 using Intuit.Spc.Foundations.Primary.Config;
 using Intuit.Spc.Foundations.Primary.Logging;
 using Intuit.Ctg.Wte.Service.Reporter;
-using ttax; 
 using Intuit.Ctg.Wte.Service.Forms;
 using Intuit.Ctg.Wte.Service.Entitlement;
 using Intuit.Ctg.Wte.Service.TaxDataModel;

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Intuit.Ctg.Map;
 using Intuit.Spc.Foundations.Primary.Config;
 using Infragistics.Win.Misc;
-using Intuit.Ctg.Map.HelpSystem;
 using Intuit.Ctg.Map.Mediator;
 using Intuit.Ctg.Wte.Service.Delivery;
 using Intuit.Ctg.Wte.Service.Entitlement;
@@ -61,19 +60,19 @@ namespace TurboTax
                         case "viewForms":
                         {
                             // Forms mode is selected.
-                            item.Checked = myTaxReturnDisplayMode == DisplayTaxReturnMode.Forms;
+                            item.Checked = myTaxReturnDisplayMode == DisplayTaxReturnMode.FormsMode;
                             break;
                         }
                         case "viewEasyStep":
                         {
                             // Easy Step mode is selected.
-                            item.Checked = myTaxReturnDisplayMode == DisplayTaxReturnMode.EasyStep;
+                            item.Checked = myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewMode;
                             break;
                         }
                         case "viewSplit":
                         {
                             // Easy Step/Forms mode is selected.
-                            item.Checked = myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormHybrid;
+                            item.Checked = myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormsMode;
                             break;
                         }
                         case "viewStatusBar":
@@ -115,7 +114,7 @@ namespace TurboTax
                             }
 
                             bool itemVisible = myCommunityController.IsAvailable &&
-                                (myTaxReturnDisplayMode != DisplayTaxReturnMode.Forms);
+                                (myTaxReturnDisplayMode != DisplayTaxReturnMode.FormsMode);
 
                             item.Visible = itemVisible;
                             // Need to do this after setting .Visible.
@@ -569,7 +568,7 @@ namespace TurboTax
             bool guideMeExecuted = myActiveCommandController.CurrentController.Execute("Intuit.Ctg.Map.Mediator.Commands.EasyStepGuideMe", null);
             if (guideMeExecuted)
             {
-                if (myRestoreInterviewDisplayMode == DisplayTaxReturnMode.InterviewFormHybrid)
+                if (myRestoreInterviewDisplayMode == DisplayTaxReturnMode.InterviewFormsMode)
                 {
                     SetUpInterviewFormsDisplayMode();
                 }
@@ -698,7 +697,7 @@ namespace TurboTax
                         }
                         case "efCmdPrintForms":
                         {
-                            if (myTaxReturnDisplayMode == DisplayTaxReturnMode.EasyStep || myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormHybrid)
+                            if (myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewMode || myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormsMode)
                             {
                                 myInterviewController.CanExecuteFilingCommand("Intuit.Ctg.Wte.Service.Filing.FilingCommands.PrintElectronicPaperwork", item);
                             }
@@ -715,7 +714,7 @@ namespace TurboTax
                         }
                         case "efCmdShowStatusHistory":
                         {
-                            if (myTaxReturnDisplayMode == DisplayTaxReturnMode.EasyStep || myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormHybrid)
+                            if (myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewMode || myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormsMode)
                             {
                                 myInterviewController.CanExecuteFilingCommand("Intuit.Ctg.Wte.Service.Filing.FilingCommands.ElectronicStatusHistory", item);
                             }
@@ -727,7 +726,7 @@ namespace TurboTax
                         }
                         case "efCmdServiceMessage":
                         {
-                            if (myTaxReturnDisplayMode == DisplayTaxReturnMode.EasyStep || myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormHybrid)
+                            if (myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewMode || myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormsMode)
                             {
                                 myInterviewController.CanExecuteFilingCommand("Intuit.Ctg.Wte.Service.Filing.FilingCommands.ElectronicCustomerServiceMessage", item);
                             }
@@ -739,7 +738,7 @@ namespace TurboTax
                         }
                         case "efCmdAlternativeStatus":
                         {
-                            if (myTaxReturnDisplayMode == DisplayTaxReturnMode.EasyStep || myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormHybrid)
+                            if (myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewMode || myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormsMode)
                             {
                                 myInterviewController.CanExecuteFilingCommand("Intuit.Ctg.Wte.Service.Filing.FilingCommands.AlternateElectronicFilingStatus", item);
                             }

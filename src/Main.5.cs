@@ -13,14 +13,9 @@ using System.Windows.Forms;
 using Intuit.Ctg.Map;
 using Intuit.Ctg.Map.UI;
 using Intuit.Ctg.Map.UI.WinForm;
-using Intuit.Ctg.Map.WorkFlow;
-using Intuit.Ctg.Map.WorkFlow.Core.Event;
-using Intuit.Ctg.Map.WorkFlow.Handler;
-using Intuit.Ctg.Wte.Delivery.TaxReturn;
 using Intuit.Ctg.Wte.Kernel.Config;
 using Intuit.Ctg.Wte.Service.Delivery;
 using Intuit.Ctg.Wte.Service.Forms;
-using Intuit.Ctg.Wte.Service.Persistence.TaxEngine;
 using Intuit.Ctg.Wte.Service.Reporter;
 using Intuit.Ctg.Wte.Service.TaxDataModel;
 using Intuit.Ctg.Wte.UseCase;
@@ -29,7 +24,6 @@ using Intuit.Ctg.Wte.UseCase.Interview;
 using Intuit.Ctg.Wte.UseCase.TaxReturn;
 using Intuit.Ctg.Wte.UseCase.HomeBase;
 using Intuit.Ctg.Wte.UseCase.LiveCommunity;
-using Intuit.Ctg.Wte.Service.Preference;
 using Intuit.Ctg.Wte.UseCase.Startup;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
@@ -125,9 +119,7 @@ namespace TurboTax
                 calculatorButtonSize.Width = 0;
             }
 
-            // This tier uses <= while the later tiers use <, so a width exactly equal to fixed
-            // plus help still drops help.
-            if (panelSize.Width <= fixedControlsWidth + helpButtonSize.Width)
+            if (panelSize.Width < fixedControlsWidth + helpButtonSize.Width)
             {
                 Console.WriteLine("++++ Panel Size: {0} - Dropping help, print, calc, banner", panelSize.Width);
                 buttonHelpCenter.Visible = false;
@@ -229,7 +221,7 @@ namespace TurboTax
         {
             // Only the Interview and Integrated modes host the interview view, so the Forms mode
             // does not activate its controller.
-            if (myTaxReturnDisplayMode == DisplayTaxReturnMode.Interview || myTaxReturnDisplayMode == DisplayTaxReturnMode.Integrated)
+            if (myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewMode || myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormsMode)
             {
                 myInterviewController.Activate();
             }
@@ -239,8 +231,8 @@ namespace TurboTax
         {
             // The toolbar is laid out again only in the three modes listed; in any other mode a
             // resize leaves it unchanged.
-            if (myTaxReturnDisplayMode == DisplayTaxReturnMode.Interview || myTaxReturnDisplayMode == DisplayTaxReturnMode.Forms ||
-                myTaxReturnDisplayMode == DisplayTaxReturnMode.Integrated)
+            if (myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewMode || myTaxReturnDisplayMode == DisplayTaxReturnMode.FormsMode ||
+                myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormsMode)
             {
                 PositionToolbarControls();
             }

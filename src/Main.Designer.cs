@@ -1,7 +1,5 @@
 using System;
 using Intuit.Ctg.Map;
-using Intuit.Ctg.Map.Collections;
-using Intuit.Ctg.Map.Support;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
@@ -9,7 +7,6 @@ using System.Diagnostics;
 using System.Configuration;
 using System.Reflection;
 using System.Text;
-using Intuit.Ctg.Map.Config;
 using Intuit.Ctg.Map.UI;
 using Intuit.Ctg.Map.UI.WinForm;
 using Intuit.Ctg.Map.Mediator;
@@ -36,40 +33,6 @@ namespace TurboTax
 {
   public partial class Main : Form 
   {
-    #region Fields
-
-    private DisplayTaxReturnMode myTaxReturnDisplayMode;
-    private HomeBaseUseCaseController myHomeBaseController;
-    private TaxReturnUseCaseController myTaxReturnController;
-    private HelpUseCaseController myHelpController;
-    private FeedbackUseCaseController myFeedbackController;
-    private InterviewUseCaseController myInterviewController;
-    private StartupUseCaseController myApplicationStartupController;    
-    private CommandController myActiveCommandController = new CommandController();
-    private FormsUseCaseController myFormsController;    
-    private CommunityController myCommunityController;
-
-    private IWorkspace myHelpWorkspace;
-    private IWorkspace myDialogWorkspace;
-    private IWorkspace myTaxReturnManagerWorkspace; 
-    private IWorkspace myHeadingWorkspace; 
-    private IWorkspace myCommunityWorkspace; 
-    private string[] commandLineArgs;
-    private Panel dialogPanel;
-    private ToolStripMenuItem debugToolStripMenuItem;
-
-    private UltraCheckEditor interviewModeCheck;
-    private UltraCheckEditor formsModeCheck;
-    private UltraCheckEditor interviewFormsModeCheck;
-    private Panel trmPanel;               
-    private Panel trmViewPanelHolder;
-    private Panel myRefundMonitorPanel;
-    private Panel liveCommunityPanel;
-    private ProductBanner productBanner;
-    private ToolStripMenuItem allowTaxDebugWindowToolStripMenuItem;
-    private Panel headingPanel;
-
-    #endregion 
 
     #region Constructor
 
@@ -348,14 +311,14 @@ namespace TurboTax
     }
 
     private void ViewCheckState() {
-      interviewModeCheck.Checked = myTaxReturnDisplayMode == DisplayTaxReturnMode.Interview;
-      formsModeCheck.Checked = myTaxReturnDisplayMode == DisplayTaxReturnMode.Forms;
-      interviewFormsModeCheck.Checked = myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewForms;
+      interviewModeCheck.Checked = myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewMode;
+      formsModeCheck.Checked = myTaxReturnDisplayMode == DisplayTaxReturnMode.FormsMode;
+      interviewFormsModeCheck.Checked = myTaxReturnDisplayMode == DisplayTaxReturnMode.InterviewFormsMode;
     }  
 
     private void StopTaxReturnDisplayUseCase() {
       switch (myTaxReturnDisplayMode) {
-        case DisplayTaxReturnMode.Interview: {
+        case DisplayTaxReturnMode.InterviewMode: {
             myHeadingWorkspace.ShowWorkspaceControl(null);
             ComponentResourceManager resources = new ComponentResourceManager(typeof(Main));
             myHelpController.ShowRefundMonitor(false);
@@ -375,7 +338,7 @@ namespace TurboTax
       StopTaxReturnDisplayUseCase();
 
       switch (args.DisplayMode) {
-        case DisplayTaxReturnMode.Interview: {
+        case DisplayTaxReturnMode.InterviewMode: {
             SetUpInterviewMode();
             this.myInterviewController.Start(this.myDialogWorkspace, args.Mode);
             myActiveCommandController.CurrentController = this.myInterviewController; 
@@ -398,8 +361,8 @@ namespace TurboTax
 
     private void TaxReturnTransferredHandler(object sender, TaxReturnTransferEventArgs args) {
       switch (args.DisplayMode) {
-        case DisplayTaxReturnMode.Forms: {
-            this.myTaxReturnDisplayMode = DisplayTaxReturnMode.Forms;
+        case DisplayTaxReturnMode.FormsMode: {
+            this.myTaxReturnDisplayMode = DisplayTaxReturnMode.FormsMode;
             break;
           }
       }

@@ -26,7 +26,6 @@ using Intuit.Ctg.Wte.UseCase.HomeBase;
 using Intuit.Ctg.Wte.UseCase.Forms;
 using Intuit.Ctg.Wte.UseCase.LiveCommunity;
 using Intuit.Ctg.Wte.Service.Entitlement;
-using Intuit.Ctg.Wte.Service.Interface;
 using Intuit.Ctg.Wte.Service.Reporter;
 using Intuit.Ctg.Wte.Service.TaxDataModel;
 

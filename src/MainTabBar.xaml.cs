@@ -13,7 +13,6 @@ using Intuit.Ctg.Map;
 using Intuit.Ctg.Map.Mediator;
 using Intuit.Ctg.Wte.Service;
 using Intuit.Ctg.Wte.Service.Delivery;
-using Intuit.Ctg.Wte.Service.Notification.View;
 using Intuit.Ctg.Wte.Service.Notification.ViewModel;
 using Intuit.Ctg.Wte.Service.TaxDataModel;
 using TurboTax.ViewModel;

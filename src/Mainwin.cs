@@ -18,7 +18,6 @@ using Intuit.Ctg.Wte.Kernel.Config;
 using Intuit.Ctg.Map.Base.Config;
 using Intuit.Ctg.Map;
 using Intuit.Ctg.Map.UI;
-using Intuit.Ctg.Map.Interface;
 using Intuit.Ctg.LoggerWindows;
 using Intuit.Ctg.Wte.Service.Entitlement;
 using Intuit.Ctg.Map.Factory;

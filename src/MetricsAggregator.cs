@@ -17,7 +17,6 @@ using Intuit.Ctg.Map.Factory;
 using Intuit.Ctg.Wte.Kernel;
 using Intuit.Ctg.Wte.Kernel.Config;
 using Intuit.Ctg.Wte.Service.Analytics;
-using Intuit.Ctg.Wte.Service.Analytics.HomePage;
 using Intuit.Ctg.Wte.Service.Bookmarks;
 using Intuit.Ctg.Wte.Service.Bookmarks.Bookmarks.DataAccess;
 using Intuit.Ctg.Wte.Service.Entitlement;

@@ -4,7 +4,6 @@ namespace TurboTax {
   using System;
   using System.Windows.Forms;
   using Intuit.Ctg.Map;
-  using Intuit.Ctg.Map.IO;
   using Intuit.Ctg.Map.Win32;
   using Intuit.Ctg.Map.UI;
   using Infragistics.Win.AppStyling;

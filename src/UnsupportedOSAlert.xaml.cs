@@ -4,8 +4,6 @@ using System.Windows.Threading;
 using System.Windows.Forms;
 using TurboTax.ViewModel;
 using System.Windows.Interop;
-using Intuit.Ctg.Tax.UI.TurboTax.Common;
-using TaxCaseReturn;
 
 
 

@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using Intuit.Ctg.Map;
 using Intuit.Ctg.Map.Factory;
-using Intuit.Ctg.Map.Interface;
 using Intuit.Ctg.Map.Mediator;
 using Intuit.Ctg.Map.ViewModel;
 using Intuit.Ctg.Wte.Kernel;

@@ -1,0 +1,38 @@
+// Stand-in for the host's screen-share helper and notifications view model (not the real library).
+using Intuit.Ctg.Map;
+
+namespace Intuit.Ctg.Wte.Service.GlanceScreenShare.GlanceScreenShare
+{
+    /// <summary>Screen-share sessions; this build opens none.</summary>
+    public class GlanceVisitorHelper
+    {
+        private static readonly GlanceVisitorHelper myInstance = new GlanceVisitorHelper();
+
+        public static GlanceVisitorHelper Instance
+        {
+            get { return myInstance; }
+        }
+
+        public void EndGlanceSessionOnAppQuit()
+        {
+            Logger.Instance().Info("Screen share: no session to end at quit");
+        }
+    }
+}
+
+namespace Intuit.Ctg.Wte.Service.Notification.ViewModel
+{
+    /// <summary>Notifications popup view model.</summary>
+    public class NotificationViewModel
+    {
+        private static readonly NotificationViewModel myInstance = new NotificationViewModel();
+
+        public static NotificationViewModel Instance
+        {
+            get { return myInstance; }
+        }
+
+        /// <summary>True while the popup shows the list (not one notification).</summary>
+        public bool ShowNotificationsListView { get; set; } = true;
+    }
+}
