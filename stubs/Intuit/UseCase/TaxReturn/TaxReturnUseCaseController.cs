@@ -80,7 +80,8 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
         {
             string active = TaxReturnData.Active == null ? null : TaxReturnData.Active.FileName;
             List<string> files = RecentFiles.Where(f => !(returnOpen && SamePath(f, active))).ToList();
-            ToolStripMenuItem item = FrameworkAccess.ToolStripItemOf(menuItem) as ToolStripMenuItem;
+            ToolStripMenuItemProxy proxy = menuItem as ToolStripMenuItemProxy;
+            ToolStripMenuItem item = proxy == null ? null : proxy.Item as ToolStripMenuItem;
             if (item != null)
             {
                 item.DropDownItems.Clear();
@@ -439,7 +440,7 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
             try
             {
                 ISpcfConfiguration preferences = ConfigManager.GetConfiguration(ConfigConst.WntaPreferences);
-                FrameworkAccess.SetString(preferences, RecentFilesKey, string.Join("|", files));
+                ((Configuration)preferences).Set(RecentFilesKey, string.Join("|", files));
                 ConfigManager.Instance.StoreConfiguration(ConfigConst.WntaPreferences, preferences);
             }
             catch (Exception ex)
