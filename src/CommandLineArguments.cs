@@ -161,7 +161,7 @@ namespace TurboTax
               DateTime dt = System.IO.File.GetLastWriteTime(recovery.RecoveryFileName);
               // Two-digit month, day and year, used only in the default name below.
               modeDateOfRecoverFile = string.Format("{0:MMddyy}", dt);
-              lastWriteTimeOfRecoverFile = string.Format("{0:dddd dd, yyyy \"at\" hh:mm tt}", dt);
+              lastWriteTimeOfRecoverFile = string.Format("{0:dddd MMMM dd, yyyy \"at\" hh:mm tt}", dt);
             }
             catch (Exception ex)
             {

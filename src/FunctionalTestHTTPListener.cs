@@ -50,7 +50,7 @@ namespace TurboTax
                 mainWin = mainWindow;
                 string startup = System.Windows.Forms.Application.StartupPath;
                 Assembly asm = System.Reflection.Assembly.LoadFile(System.Windows.Forms.Application.StartupPath + "\\Intuit.Ctg.Wte.FunctionalTest.dll");
-                FunctionalTestObjectType = asm.GetType(" Intuit.Ctg.Wte.FunctionalTest.FunctionalTestHandler");
+                FunctionalTestObjectType = asm.GetType("Intuit.Ctg.Wte.FunctionalTest.FunctionalTestHandler");
                 FTHandler = Activator.CreateInstance(FunctionalTestObjectType);
                 methodFunctionalTestRequestHandler = FunctionalTestObjectType.GetMethod("FunctionalTestRequestHandler");
                 InitializeListenerErrors();

@@ -33,6 +33,8 @@ namespace TurboTax
         public MainTabBar()
         {
             InitializeComponent();
+            refundMonitorView.DownloadState += DownloadStateEventHandler;
+            refundMonitorView.FederalTaxSummary += FederalTaxSummaryEventHandler;
         }
         #endregion
 

@@ -65,6 +65,7 @@ namespace TurboTax
             MainWindowPosition.RestorePosition(this);
             this.PreviewKeyDown += MainWin_PreviewKeyDown;
             this.Loaded += MainWin_Loaded;
+            UseCaseMeditor.CommandMediator.Subscribe("Intuit.Ctg.Wte.UseCase.Commands.ShutdownApplication", delegate { ShutdownAppGracefully(); return null; });
         }
 
         /// <summary>
@@ -169,6 +170,7 @@ namespace TurboTax
             DisableHardwareAcceleration();
 
             base.OnSourceInitialized(e);
+            HwndSource.FromHwnd(new WindowInteropHelper(this).Handle).AddHook(WndProc);
             Logger.Instance().Trace("MainWin::OnSourceInitialized()");
         }
 
@@ -320,6 +322,15 @@ namespace TurboTax
         {
             myArgs.ProcessCommandLineArguments();
             myArgs = null;
+        }
+
+        /// <summary>
+        /// Brings the prices of the purchase and upgrade offers up to date once the window is idle.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoOptimization)]
+        private void PriceUpdate()
+        {
+            EntitlementService.Instance.UpdatePrices();
         }
 
         /// <summary>

@@ -105,6 +105,12 @@ namespace Intuit.Ctg.Wte.Service.Entitlement
             return !IsPaid;
         }
 
+        /// <summary>Refreshes the prices the purchase and upgrade offers show; this build sells nothing, so there are none.</summary>
+        public void UpdatePrices()
+        {
+            Logger.Instance().Info("Entitlement: no prices to update; purchasing is not available in this build");
+        }
+
         /// <summary>Nothing is ever defaulted to Basic here, so no alert shows.</summary>
         public void DefaultToBasicAlert()
         {

@@ -1,4 +1,5 @@
 // Stand-in for the host's screen-share helper and notifications view model (not the real library).
+using System.Windows.Forms;
 using Intuit.Ctg.Map;
 
 namespace Intuit.Ctg.Wte.Service.GlanceScreenShare.GlanceScreenShare
@@ -11,6 +12,12 @@ namespace Intuit.Ctg.Wte.Service.GlanceScreenShare.GlanceScreenShare
         public static GlanceVisitorHelper Instance
         {
             get { return myInstance; }
+        }
+
+        /// <summary>Starting a session only tells the user that screen sharing is not available.</summary>
+        public void StartGlanceSession()
+        {
+            ServiceAlert.Show("Screen sharing is not available in this build; no session was started.", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         public void EndGlanceSessionOnAppQuit()
