@@ -44,7 +44,7 @@ namespace TurboTax.ViewModel
 
             updateSplashStatus?.Invoke("Loading bookmarks...");
             myBookmarksViewModel.Initialize(myMainView, this);
-            updateSplashStatus?.Invoke("Loading TurboTax Community...");
+            updateSplashStatus?.Invoke("Loading the community...");
             myCommunityViewModel.Initialize(myMainView, this);
         }
 

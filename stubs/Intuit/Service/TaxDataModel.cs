@@ -242,7 +242,7 @@ namespace Intuit.Ctg.Wte.Service.TaxDataModel
                 catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
                 {
                     Logger.Instance().Error("Data folder not writable: " + folder, ex);
-                    return "TurboTax cannot save files in " + folder + ". Check the folder's permissions.";
+                    return "The program cannot save files in " + folder + ". Check the folder's permissions.";
                 }
             }
         }
