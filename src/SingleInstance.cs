@@ -39,7 +39,7 @@ namespace TurboTax
                 if (proc.Id != thisProc.Id)
                 {
                     // If the process names match, then we found a match
-                    if (thisProcName == proc.ProcessName)
+                    if (thisProcName == ProcessNameOf(proc))
                     {
                         // Since this is an interesting block, explain what's going one.
                         // 1. The two process paths must be the same - a process of the same name can be running on another folder which can be a different version (update).
@@ -73,6 +73,26 @@ namespace TurboTax
             }
 
             return SingleInstanceStates.NotRunning;
+        }
+
+        /// <summary>
+        /// The name a process runs under. Mono names another Mono process after the runtime, so the
+        /// program it runs is read from its command line.
+        /// </summary>
+        private static string ProcessNameOf(Process proc)
+        {
+            string commandLine = "/proc/" + proc.Id + "/cmdline";
+            if (proc.ProcessName.StartsWith("mono") && File.Exists(commandLine))
+            {
+                foreach (string arg in File.ReadAllText(commandLine).Split('\0'))
+                {
+                    if (arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+                    {
+                        return Path.GetFileNameWithoutExtension(arg);
+                    }
+                }
+            }
+            return proc.ProcessName;
         }
     }
 }
