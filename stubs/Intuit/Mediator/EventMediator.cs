@@ -53,27 +53,18 @@ namespace Intuit.Ctg.Map.Mediator
             }
         }
 
-        /// <summary>Calls the subscribers later, on the publishing thread's context (UI thread) or a worker.</summary>
+        /// <summary>Calls the subscribers later, on a worker thread (an exception there is unhandled, as on any background thread).</summary>
         public void AsyncPublish(string key, object sender, EventArgs args)
         {
             EventHandler[] handlers = Snapshot(key);
             Logger.Instance().Info(myName + " event published async: " + key + " (" + handlers.Length + " subscribers)");
-            SendOrPostCallback run = delegate
+            ThreadPool.QueueUserWorkItem(delegate
             {
                 foreach (EventHandler handler in handlers)
                 {
                     handler(sender, args);
                 }
-            };
-            SynchronizationContext context = SynchronizationContext.Current;
-            if (context != null)
-            {
-                context.Post(run, null);
-            }
-            else
-            {
-                ThreadPool.QueueUserWorkItem(delegate { run(null); });
-            }
+            });
         }
 
         private EventHandler[] Snapshot(string key)
