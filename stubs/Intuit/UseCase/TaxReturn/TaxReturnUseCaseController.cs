@@ -75,11 +75,10 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
             }
         }
 
-        /// <summary>Fills the Recent File(s) item with the recent returns (not the open one), each opening its return.</summary>
+        /// <summary>Fills the Recent File(s) item with the returns last opened or saved, each opening its return.</summary>
         public void UpdateRecentFilesMenuItem(IMenuItem menuItem, bool returnOpen)
         {
-            string active = TaxReturnData.Active == null ? null : TaxReturnData.Active.FileName;
-            List<string> files = RecentFiles.Where(f => !(returnOpen && SamePath(f, active))).ToList();
+            List<string> files = RecentFiles;
             ToolStripMenuItemProxy proxy = menuItem as ToolStripMenuItemProxy;
             ToolStripMenuItem item = proxy == null ? null : proxy.Item as ToolStripMenuItem;
             if (item != null)
@@ -93,7 +92,7 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
             }
             menuItem.Visible = files.Count > 0;
             menuItem.Enabled = files.Count > 0;
-            Logger.Instance().Info("TaxReturn: recent files listed: " + files.Count);
+            Logger.Instance().Info("TaxReturn: recent files listed: " + files.Count + (returnOpen ? " (a return is open)" : string.Empty));
         }
 
         /// <summary>Opens a return from the recent list (closing the open one first).</summary>
