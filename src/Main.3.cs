@@ -515,6 +515,7 @@ namespace TurboTax
             }
 
             myHelpController.Stop();
+            ServerCertificateValidator.Unregister();
 
             IntuitTaxInterop.AppManager.Instance().Dispose();
 

@@ -201,6 +201,11 @@ namespace TurboTax
         this.myInterviewController = new InterviewUseCaseController();
         this.myFormsController = new FormsUseCaseController(); // Initialized forms assets
         this.myCommunityController = new CommunityController();
+        new MetricsAggregator(this.myTaxReturnController).SubscribeEventMediator();
+        new MetricsAggregator(this.myInterviewController);
+        new FormsetInfoAggregator(this.myTaxReturnController);
+        new UrlAccessInfoAggregator();
+        ServerCertificateValidator.Register();
 
         UpdateProductReferences(this, null);
 

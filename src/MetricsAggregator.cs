@@ -433,7 +433,7 @@ namespace TurboTax
                 MetricsEventContext context = new MetricsEventContext("TaxReturnCreated");
                 context.EventDetails["TaxReturnMode"] = args.Mode.ToString();
                 context.EventDetails["FormSetID"] = args.GroupTemplateId;
-                string timestamp = System.DateTime.Now.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'",
+                string timestamp = System.DateTime.UtcNow.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'",
                                         CultureInfo.InvariantCulture);
                 context.EventDetails["Timestamp"] = timestamp;
                 reportr.SendMetricsEvent(context);
@@ -804,7 +804,7 @@ namespace TurboTax
                             var errorCount = metricEventArgs.ImportErrors.Count;
                             for (var i = 0; i < errorCount; i++)
                             {
-                                metricsEventContext.EventDetails["Error[" + i + "]"] = metricEventArgs.ImportErrors[i];
+                                metricsEventContext.EventDetails["Error[" + (i + 1) + "]"] = metricEventArgs.ImportErrors[i];
                             }
                         }
                     }

@@ -8,6 +8,7 @@ namespace TurboTax
     using System.Security.Cryptography.X509Certificates;
     using Intuit.Ctg.Map;
     using Intuit.Ctg.Wte.Kernel.Config;
+    using Intuit.Ctg.Wte.UseCase;
 
     /// <summary>
     /// Validates Certificate received from Server
@@ -187,6 +188,8 @@ namespace TurboTax
                     }
                 }
             }
+
+            UseCaseMeditor.EventMediator.Publish("Intuit.Ctg.Map.MetricsEvent", null, new MetricsAggregatorEventArgs("ServerCertificateValidation", properties));
         }
         #endregion
     }

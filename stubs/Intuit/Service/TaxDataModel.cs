@@ -106,11 +106,17 @@ namespace Intuit.Ctg.Wte.Service.TaxDataModel
     /// <summary>
     /// Tax data model: the active return (set by the tax-return controller), its formset, the states
     /// recorded by the delivery service, and the autosave kept in &lt;ApplicationData&gt;/TurboTax/Autosave/autosave.txt.
+    /// Registers itself with Ioc as ITaxDataModelService.
     /// </summary>
     public class TaxDataModelService : ITaxDataModelService
     {
         private static readonly TaxDataModelService myInstance = new TaxDataModelService();
         private readonly StateList myStates = new StateList();
+
+        private TaxDataModelService()
+        {
+            Intuit.Ctg.Map.Factory.Ioc.Register<ITaxDataModelService>(this);
+        }
 
         public static TaxDataModelService Instance
         {

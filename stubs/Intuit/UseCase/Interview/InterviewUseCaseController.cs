@@ -1,10 +1,14 @@
 // Stand-in for the host's Step-by-Step interview use-case controller (not the real library).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Intuit.Ctg.Map;
+using Intuit.Ctg.Map.Factory;
 using Intuit.Ctg.Map.Mediator;
 using Intuit.Ctg.Map.UI;
+using Intuit.Ctg.Wte.Service.Interview;
+using Intuit.Ctg.Wte.Service.Outline;
 using Intuit.Ctg.Wte.UseCase.Forms;
 using Intuit.Ctg.Wte.UseCase.Help;
 using Intuit.Ctg.Wte.UseCase.TaxReturn;
@@ -13,9 +17,10 @@ namespace Intuit.Ctg.Wte.UseCase.Interview
 {
     /// <summary>
     /// The interview as a plain placeholder view: one answer field per topic, kept in the open return;
-    /// its buttons raise the mode events the main form listens to.
+    /// its buttons raise the mode events the main form listens to. It is also the interview engine and its
+    /// outline (registered with Ioc as IInterview and IOutline): each move to a topic raises Navigated.
     /// </summary>
-    public class InterviewUseCaseController : ICommandTarget
+    public class InterviewUseCaseController : ICommandTarget, IInterview, IOutline
     {
         internal const string StateTopic = "State Taxes";
 
@@ -50,8 +55,12 @@ namespace Intuit.Ctg.Wte.UseCase.Interview
         public InterviewUseCaseController()
         {
             Current = this;
+            Ioc.Register<IInterview>(this);
+            Ioc.Register<IOutline>(this);
             Logger.Instance().Info("Interview: controller created");
         }
+
+        public event EventHandler<NavigationChangeEventArgs> Navigated;
 
         public event EventHandler CreatedView;
 
@@ -72,6 +81,12 @@ namespace Intuit.Ctg.Wte.UseCase.Interview
         internal string CurrentTopic
         {
             get { return Topics[myTopicIndex][0]; }
+        }
+
+        /// <summary>The topic shown in the outline, innermost first: the topic's identifier, then its category.</summary>
+        public ICollection<OutlineItem> CurrentItemHierarchy
+        {
+            get { return new[] { new OutlineItem { Identifier = Topics[myTopicIndex][1] }, new OutlineItem { CategoryName = CurrentTopic } }; }
         }
 
         /// <summary>The panel on the interview view that hosts the Live Community pane.</summary>
@@ -266,6 +281,7 @@ namespace Intuit.Ctg.Wte.UseCase.Interview
             {
                 myTopicIndex = index;
                 ShowTopic();
+                Navigated?.Invoke(this, new NavigationChangeEventArgs { IsInterview = true });
             }
         }
 
