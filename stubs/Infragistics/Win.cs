@@ -7,7 +7,6 @@ namespace Infragistics.Win
 {
     public enum Alpha
     {
-        Default,
         UseAlphaLevel
     }
 
@@ -26,7 +25,6 @@ namespace Infragistics.Win
 
     public enum VAlign
     {
-        Default,
         Middle
     }
 

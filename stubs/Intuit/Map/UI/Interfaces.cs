@@ -10,14 +10,12 @@ namespace Intuit.Ctg.Map.UI
         void ShowWorkspaceControl(Control control);
     }
 
-    /// <summary>A toolkit-neutral menu item a controller may enable, hide or rename.</summary>
+    /// <summary>A toolkit-neutral menu item a controller may enable or hide.</summary>
     public interface IMenuItem
     {
         bool Enabled { get; set; }
 
         bool Visible { get; set; }
-
-        string Text { get; set; }
     }
 
     /// <summary>A dialog shown through the "DialogPrompt" command; ShowModal's result goes back to the publisher.</summary>

@@ -61,11 +61,5 @@ namespace Intuit.Ctg.Map.UI.WinForm
             get { return myItem.Available; }
             set { myItem.Visible = value; }
         }
-
-        public string Text
-        {
-            get { return myItem.Text; }
-            set { myItem.Text = value; }
-        }
     }
 }
