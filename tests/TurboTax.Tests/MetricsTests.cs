@@ -98,7 +98,7 @@ namespace TurboTax.Tests
                     new JumpToUrlEventArgs("Help menu", "https://help.example/irs"));
                 main.Close();
             });
-            Assert.Contains("ExternalHelp Mode=Help menu; URL=https://help.example/irs; SKU=None;", MetricsLog());
+            Assert.Contains("ExternalHelp Mode=Help menu; URL=https://help.example/irs; SKU=Deluxe;", MetricsLog());
         }
 
         [Fact]

@@ -18,7 +18,6 @@ namespace Intuit.Ctg.Map
         private readonly object myLock = new object();
         private readonly bool myTraceEnabled;
         private readonly bool myDebugEnabled;
-        private readonly string myLogFilePath;
         private bool myHeaderWritten;
 
         private Logger()
@@ -26,9 +25,12 @@ namespace Intuit.Ctg.Map
             string level = Environment.GetEnvironmentVariable("TURBOTAX_LOG_LEVEL") ?? string.Empty;
             myTraceEnabled = string.Equals(level, "Trace", StringComparison.OrdinalIgnoreCase);
             myDebugEnabled = myTraceEnabled || string.Equals(level, "Debug", StringComparison.OrdinalIgnoreCase);
-            myLogFilePath = Path.Combine(
-                Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TurboTax"),
-                Path.Combine("Logs", "TurboTax.log"));
+        }
+
+        /// <summary>The log file, in the per-user folder as it is when a line is written.</summary>
+        private static string LogFilePath
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TurboTax", "Logs", "TurboTax.log"); }
         }
 
         /// <summary>The one logger of the process.</summary>
@@ -124,8 +126,9 @@ namespace Intuit.Ctg.Map
             {
                 try
                 {
-                    Directory.CreateDirectory(Path.GetDirectoryName(myLogFilePath));
-                    using (StreamWriter writer = new StreamWriter(myLogFilePath, true, new UTF8Encoding(false)))
+                    string path = LogFilePath;
+                    Directory.CreateDirectory(Path.GetDirectoryName(path));
+                    using (StreamWriter writer = new StreamWriter(path, true, new UTF8Encoding(false)))
                     {
                         if (!myHeaderWritten)
                         {

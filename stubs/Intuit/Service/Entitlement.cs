@@ -77,9 +77,14 @@ namespace Intuit.Ctg.Wte.Service.Entitlement
     /// <summary>
     /// Licence state. This build sells nothing: IsTrial() answers true unless a test sets IsPaid.
     /// </summary>
-    public class EntitlementService
+    public class EntitlementService : IApplicationSessionAttribute, Intuit.Ctg.Wte.Service.Activation.IProductConfigurationService
     {
         private static readonly EntitlementService myInstance = new EntitlementService();
+
+        /// <summary>
+        /// Every exit stores the window's bounds, so a session that starts without them is the first one.
+        /// </summary>
+        private readonly bool myFirstLaunch = ConfigManager.GetString(ConfigConst.WntaPreferences, "TurboTax.App.MainWindow.SizeWidth", string.Empty).Length == 0;
 
         public static EntitlementService Instance
         {
@@ -103,6 +108,17 @@ namespace Intuit.Ctg.Wte.Service.Entitlement
         public bool IsTrial()
         {
             return !IsPaid;
+        }
+
+        public bool IsFirstLaunchAfterInstallation
+        {
+            get { return myFirstLaunch; }
+        }
+
+        /// <summary>The activated product: its SKU is the entitled edition.</summary>
+        public Intuit.Ctg.Wte.Service.Activation.ProductConfigProperties GetProductConfigProperties()
+        {
+            return new Intuit.Ctg.Wte.Service.Activation.ProductConfigProperties { productSKU = EntitledEdition.ToString() };
         }
 
         /// <summary>Refreshes the prices the purchase and upgrade offers show; this build sells nothing, so there are none.</summary>

@@ -2,7 +2,10 @@
 using System;
 using System.Linq;
 using Intuit.Ctg.Map;
+using Intuit.Ctg.Map.Factory;
+using Intuit.Ctg.Wte.Service.Activation;
 using Intuit.Ctg.Wte.Service.Delivery;
+using Intuit.Ctg.Wte.Service.Entitlement;
 
 namespace Intuit.Ctg.Wte.UseCase.Startup
 {
@@ -33,6 +36,8 @@ namespace Intuit.Ctg.Wte.UseCase.Startup
         public void Run(StartupHandler initialize)
         {
             Logger.Instance().Info("Startup: run");
+            Ioc.Register<IApplicationSessionAttribute>(EntitlementService.Instance);
+            Ioc.Register<IProductConfigurationService>(EntitlementService.Instance);
             initialize(this, new StartupEventArgs());
             Logger.Instance().Info("Startup: main window initialized");
         }
