@@ -92,7 +92,7 @@ namespace Intuit.Ctg.Wte.Service.Entitlement
         }
 
         /// <summary>Paid state; false in every run of the program. Only tests set it.</summary>
-        public bool IsPaid { get; set; }
+        public bool IsPaid { get; internal set; }
 
         /// <summary>The edition named by the ProductAttributes "Edition" setting; None when it names no edition.</summary>
         public VariantConst.EditionNames EntitledEdition
