@@ -301,5 +301,46 @@ namespace TurboTax.Tests
                 Assert.Empty(myPrompts);
             });
         }
+
+        [Fact]
+        public void APasswordSetOnASavedReturnIsAskedAtTheNextOpenAndAWrongOneKeepsItClosed()
+        {
+            Ui.NewUser();
+            Func<string, string> askPassword = UseCaseUi.AskPassword;
+            Queue<string> typed = new Queue<string>(new[] { "secret", "typo", "secret", "secret", "wrong", "secret" });
+            List<string> asked = new List<string>();
+            UseCaseUi.AskPassword = prompt =>
+            {
+                asked.Add(prompt);
+                return typed.Dequeue();
+            };
+            try
+            {
+                Run(() =>
+                {
+                    Main main = Start(new string[0]);
+                    FileClick(main, "newTaxReturnToolStripMenuItem");
+                    ChooseFile("Doe");
+                    FileClick(main, "fileSaveAsMenuItem");
+                    FileClick(main, "passwordMenuItem");
+                    Assert.Equal(4, asked.Count);
+                    Assert.Contains("differ", Assert.Single(myPrompts));
+                    FileClick(main, "fileSaveMenuItem");
+                    main.Close();
+                    main = Start(new[] { ReturnFile("Doe") });
+                    Assert.Equal(5, asked.Count);
+                    Assert.Equal(DisplayTaxReturnMode.TRM, Mode(main));
+                    Assert.Equal(Title, main.Text);
+                    Assert.Contains("stays closed", myPrompts.Last());
+                    FileClick(main, "openTaxReturnToolStripMenuItem");
+                    Assert.Equal(Title + " - Doe", main.Text);
+                    Assert.Empty(typed);
+                });
+            }
+            finally
+            {
+                UseCaseUi.AskPassword = askPassword;
+            }
+        }
     }
 }

@@ -47,6 +47,22 @@ namespace Intuit.Ctg.Wte.UseCase
             return button;
         }
 
+        /// <summary>Asks for a password in a small modal dialog under the prompt; null when cancelled. Tests may replace it.</summary>
+        internal static Func<string, string> AskPassword = prompt =>
+        {
+            using (Form dialog = new Form { Text = "Tax Return Password", Width = 360, Height = 140, StartPosition = FormStartPosition.CenterParent, MinimizeBox = false, MaximizeBox = false })
+            {
+                TextBox box = new TextBox { Dock = DockStyle.Top, UseSystemPasswordChar = true };
+                FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
+                dialog.CancelButton = AddButton(buttons, "Cancel", delegate { dialog.DialogResult = DialogResult.Cancel; });
+                dialog.AcceptButton = AddButton(buttons, "OK", delegate { dialog.DialogResult = DialogResult.OK; });
+                dialog.Controls.Add(box);
+                dialog.Controls.Add(new Label { Text = prompt, Dock = DockStyle.Top, Height = 24 });
+                dialog.Controls.Add(buttons);
+                return dialog.ShowDialog() == DialogResult.OK ? box.Text : null;
+            }
+        };
+
         /// <summary>Shows a message through the AlertPrompt command (the main form answers), else AlertService.</summary>
         internal static DialogResult Alert(string prompt, MessageBoxButtons buttons, MessageBoxIcon icon)
         {

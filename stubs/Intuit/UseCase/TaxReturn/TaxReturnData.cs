@@ -3,13 +3,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Xml.Linq;
 
 namespace Intuit.Ctg.Wte.UseCase.TaxReturn
 {
     /// <summary>
     /// What the open return holds: named text fields (interview answers, flags, forms list), kept
-    /// as a small XML file: &lt;TaxReturn formset=".."&gt;&lt;Field name=".."&gt;value&lt;/Field&gt;...&lt;/TaxReturn&gt;.
+    /// as a small XML file: &lt;TaxReturn formset=".." password=".."&gt;&lt;Field name=".."&gt;value&lt;/Field&gt;...&lt;/TaxReturn&gt;.
     /// </summary>
     internal sealed class TaxReturnData
     {
@@ -30,6 +31,9 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
 
         /// <summary>True when a field changed since the last save.</summary>
         internal bool Dirty { get; set; }
+
+        /// <summary>The salted hash of the return's password ("salt:hash", base 64); null when it has none.</summary>
+        internal string Password { get; private set; }
 
         internal IEnumerable<string> Names
         {
@@ -65,9 +69,23 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
             Changed?.Invoke(this, EventArgs.Empty);
         }
 
+        /// <summary>Keeps a salted hash of the password (an empty one removes it); a change like a field's.</summary>
+        internal void SetPassword(string password)
+        {
+            Password = password.Length == 0 ? null : Hash(password, null);
+            Dirty = true;
+            Changed?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>True when this is the return's password.</summary>
+        internal bool IsPassword(string password)
+        {
+            return password != null && Hash(password, Convert.FromBase64String(Password.Split(':')[0])) == Password;
+        }
+
         internal string ToXml()
         {
-            return new XElement("TaxReturn", new XAttribute("formset", FormsetId ?? string.Empty),
+            return new XElement("TaxReturn", new XAttribute("formset", FormsetId ?? string.Empty), Password == null ? null : new XAttribute("password", Password),
                 Names.Select(n => new XElement("Field", new XAttribute("name", n), myFields[n]))).ToString();
         }
 
@@ -87,7 +105,7 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
             {
                 throw new InvalidDataException("not a tax return file (root element " + root.Name + ")");
             }
-            TaxReturnData data = new TaxReturnData((string)root.Attribute("formset"));
+            TaxReturnData data = new TaxReturnData((string)root.Attribute("formset")) { Password = (string)root.Attribute("password") };
             foreach (XElement field in root.Elements("Field"))
             {
                 string name = (string)field.Attribute("name");
@@ -97,6 +115,15 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
                 }
             }
             return data;
+        }
+
+        /// <summary>"salt:hash" of the password by PBKDF2; a new random salt when none is given.</summary>
+        private static string Hash(string password, byte[] salt)
+        {
+            using (Rfc2898DeriveBytes pbkdf2 = salt == null ? new Rfc2898DeriveBytes(password, 16, 10000) : new Rfc2898DeriveBytes(password, salt, 10000))
+            {
+                return Convert.ToBase64String(pbkdf2.Salt) + ":" + Convert.ToBase64String(pbkdf2.GetBytes(32));
+            }
         }
     }
 }

@@ -133,14 +133,26 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
             Logger.Instance().Info("TaxReturn: state return " + state + " removed from " + Describe());
         }
 
-        /// <summary>Password: the stand-in keeps returns unprotected and says so.</summary>
+        /// <summary>Password: asks for the new one twice (again after a mismatch) and keeps its salted hash with the return; an empty one removes it, Cancel changes nothing.</summary>
         public void ModifyCredentials()
         {
             Logger.Instance().Info("TaxReturn: password change asked for " + Describe());
-            if (ActiveTaxReturn != null)
+            while (ActiveTaxReturn != null)
             {
-                UseCaseUi.Alert("Password protection of tax returns is not available in this build; " + Describe() + " stays unprotected.",
-                    MessageBoxButtons.OK, MessageBoxIcon.Information);
+                string password = UseCaseUi.AskPassword("New password for " + Describe() + " (empty for none):");
+                string again = password == null ? null : UseCaseUi.AskPassword("Type the new password again:");
+                if (again == null)
+                {
+                    Logger.Instance().Info("TaxReturn: password change cancelled");
+                    return;
+                }
+                if (again == password)
+                {
+                    TaxReturnData.Active.SetPassword(password);
+                    Logger.Instance().Info("TaxReturn: password " + (password.Length == 0 ? "removed from " : "set for ") + Describe());
+                    return;
+                }
+                UseCaseUi.Alert("The two passwords differ; type the new password again.", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
 
@@ -214,6 +226,10 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
                 UseCaseUi.Alert("The tax return " + file + " cannot be opened: " + ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            if (!Unlocked(data, file))
+            {
+                return;
+            }
             CloseActive(false);
             data.Dirty = false;
             AddRecentFile(data.FileName);
@@ -237,10 +253,26 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
                 UseCaseUi.Alert("The autosaved tax return cannot be recovered: " + ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
+            if (!Unlocked(data, "the autosaved tax return"))
+            {
+                return;
+            }
             CloseActive(false);
             data.FileName = string.IsNullOrEmpty(recovery.OriginalFileName) ? null : recovery.OriginalFileName;
             data.Dirty = true;
             Activate(data, TaxReturnMode.Open);
+        }
+
+        /// <summary>True when the return has no password or the one asked for is right; else the user is told that it stays closed.</summary>
+        private static bool Unlocked(TaxReturnData data, string name)
+        {
+            if (data.Password == null || data.IsPassword(UseCaseUi.AskPassword("Password for " + name + ":")))
+            {
+                return true;
+            }
+            Logger.Instance().Info("TaxReturn: " + name + " stays closed: password cancelled or wrong");
+            UseCaseUi.Alert("The password was cancelled or wrong: " + name + " stays closed.", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            return false;
         }
 
         private void Activate(TaxReturnData data, TaxReturnMode mode)
@@ -365,6 +397,10 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
             {
                 Logger.Instance().Error("TaxReturn: cannot transfer from " + file, ex);
                 UseCaseUi.Alert("The tax return " + file + " cannot be transferred: " + ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return null;
+            }
+            if (!Unlocked(prior, file))
+            {
                 return null;
             }
             List<string> copied = prior.Names.Where(n => n != PriorYearField && n != ImportedField && data.Get(n).Length == 0).ToList();
