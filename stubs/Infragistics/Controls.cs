@@ -12,7 +12,6 @@ namespace Infragistics.Win.Misc
     {
         private Infragistics.Win.Appearance myAppearance;
         private Infragistics.Win.Appearance myShown;
-        private UIElementButtonStyle myButtonStyle;
         private bool myHovered;
         private bool myPressed;
 
@@ -24,7 +23,6 @@ namespace Infragistics.Win.Misc
 
         public Infragistics.Win.Appearance Appearance
         {
-            get { return myAppearance; }
             set
             {
                 myAppearance = value;
@@ -38,10 +36,8 @@ namespace Infragistics.Win.Misc
 
         public UIElementButtonStyle ButtonStyle
         {
-            get { return myButtonStyle; }
             set
             {
-                myButtonStyle = value;
                 if (value == UIElementButtonStyle.FlatBorderless)
                 {
                     FlatStyle = FlatStyle.Flat;
@@ -55,7 +51,6 @@ namespace Infragistics.Win.Misc
         /// <summary>Horizontal and vertical padding around the content.</summary>
         public new Size Padding
         {
-            get { return new Size(base.Padding.Left, base.Padding.Top); }
             set { base.Padding = new Padding(value.Width, value.Height, value.Width, value.Height); }
         }
 
@@ -136,8 +131,6 @@ namespace Infragistics.Win.UltraWinEditors
     /// </summary>
     public class UltraCheckEditor : CheckBox
     {
-        private string myStyleSetName;
-
         public UltraCheckEditor()
         {
             base.Appearance = System.Windows.Forms.Appearance.Button;
@@ -151,10 +144,8 @@ namespace Infragistics.Win.UltraWinEditors
 
         public string StyleSetName
         {
-            get { return myStyleSetName; }
             set
             {
-                myStyleSetName = value;
                 Text = (value ?? string.Empty).Replace("Select", string.Empty);
             }
         }
@@ -177,7 +168,6 @@ namespace Infragistics.Win.UltraWinEditors
         /// <summary>The image shown; a value that is not an Image shows nothing.</summary>
         public new object Image
         {
-            get { return base.Image; }
             set { base.Image = value as System.Drawing.Image; }
         }
 
