@@ -15,7 +15,7 @@ namespace Intuit.Ctg.Map.UI
     {
         bool Enabled { get; set; }
 
-        bool Visible { get; set; }
+        bool Visible { set; }
     }
 
     /// <summary>A dialog shown through the "DialogPrompt" command; ShowModal's result goes back to the publisher.</summary>

@@ -3,12 +3,11 @@ using System;
 
 namespace Intuit.Ctg.Map.UI
 {
-    /// <summary>Status-bar progress: an id, a prompt, and either increments or completion.</summary>
+    /// <summary>Status-bar progress: a prompt, and either increments or completion.</summary>
     public class ProgressEventArgs : EventArgs
     {
         public ProgressEventArgs(string id, string prompt)
         {
-            Id = id;
             Prompt = prompt;
         }
 
@@ -24,8 +23,6 @@ namespace Intuit.Ctg.Map.UI
             CurrentIncrement = currentIncrement;
             TotalIncrements = totalIncrements;
         }
-
-        public string Id { get; }
 
         public string Prompt { get; }
 

@@ -3,17 +3,11 @@ using System;
 
 namespace Intuit.Ctg.Map.UI
 {
-    /// <summary>A WM_COMMAND message (lParam first, as the callers pass it).</summary>
+    /// <summary>A WM_COMMAND message (lParam first, as the callers pass it); nothing reads its parameters.</summary>
     public class WinMessageEventArgs : EventArgs
     {
         public WinMessageEventArgs(IntPtr lParam, IntPtr wParam)
         {
-            LParam = lParam;
-            WParam = wParam;
         }
-
-        public IntPtr LParam { get; }
-
-        public IntPtr WParam { get; }
     }
 }

@@ -55,10 +55,8 @@ namespace Intuit.Ctg.Map.UI.WinForm
             set { myItem.Enabled = value; }
         }
 
-        /// <summary>The item's own visibility (true even while its menu is closed).</summary>
         public bool Visible
         {
-            get { return myItem.Available; }
             set { myItem.Visible = value; }
         }
     }
