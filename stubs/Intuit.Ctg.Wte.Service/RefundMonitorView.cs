@@ -18,7 +18,7 @@ namespace Intuit.Ctg.Wte.Service.TaxDataModel.Wpf
             Hyperlink summary = new Hyperlink(new Run("Federal refund: not calculated"));
             summary.Click += delegate { FederalTaxSummary?.Invoke(this, EventArgs.Empty); };
             Hyperlink state = new Hyperlink(new Run("Add a state"));
-            state.Click += delegate { DownloadState?.Invoke(this, new StateFulfillEventArgs(string.Empty)); };
+            state.Click += delegate { DownloadState?.Invoke(this, new StateFulfillEventArgs()); };
             TextBlock text = new TextBlock { Margin = new Thickness(4), VerticalAlignment = VerticalAlignment.Center };
             text.Inlines.Add(summary);
             text.Inlines.Add(new Run("   "));

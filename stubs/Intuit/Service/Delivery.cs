@@ -11,12 +11,6 @@ namespace Intuit.Ctg.Wte.Service.Delivery
     /// <summary>A state-purchase request.</summary>
     public class StateFulfillEventArgs : EventArgs
     {
-        public StateFulfillEventArgs(string stateCode)
-        {
-            StateCode = stateCode;
-        }
-
-        public string StateCode { get; private set; }
     }
 
     /// <summary>E-store SKU codes mapped to delivery component names and display names.</summary>
