@@ -49,11 +49,11 @@ namespace Intuit.Ctg.Wte.Service.Reporter
     /// <summary>Metrics sender.</summary>
     public interface IMetricsEventService
     {
-        Action<MetricsEventContext> DefaultEventDetailsHandler { get; set; }
+        Action<MetricsEventContext> DefaultEventDetailsHandler { set; }
 
-        Action<MetricsEventContext> DefaultTaxReturnEventDetailsHandler { get; set; }
+        Action<MetricsEventContext> DefaultTaxReturnEventDetailsHandler { set; }
 
-        Action<ImprovedMetricsEventContext> ImprovedMetricsEventHandler { get; set; }
+        Action<ImprovedMetricsEventContext> ImprovedMetricsEventHandler { set; }
 
         bool EnableService { get; }
 
