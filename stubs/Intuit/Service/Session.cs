@@ -39,7 +39,10 @@ namespace Intuit.Ctg.Wte.Service.Notification.ViewModel
             get { return myInstance; }
         }
 
-        /// <summary>True while the popup shows the list (not one notification).</summary>
-        public bool ShowNotificationsListView { get; set; } = true;
+        /// <summary>True while the popup shows the list (not one notification); the stand-in logs the change.</summary>
+        public bool ShowNotificationsListView
+        {
+            set { Logger.Instance().Info("Notifications: list view " + (value ? "shown" : "left")); }
+        }
     }
 }

@@ -4,7 +4,10 @@ namespace Intuit.Ctg.Map.UI
     /// <summary>Process-wide UI switches.</summary>
     public static class RuntimeInformation
     {
-        /// <summary>When true, WPF-hosted controls are not used.</summary>
-        public static bool ForceWpfSupportOff { get; set; }
+        /// <summary>When true, WPF-hosted controls are not used; the stand-in logs the switch.</summary>
+        public static bool ForceWpfSupportOff
+        {
+            set { Logger.Instance().Info("Runtime: WPF support forced " + (value ? "off" : "on")); }
+        }
     }
 }
