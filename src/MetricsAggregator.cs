@@ -40,7 +40,7 @@ namespace TurboTax
     {
         private static string m_lastStepByStepLocation = string.Empty;
         private static string m_lastInterviewCategory;
-        private string m_lastEZStepTopicID;
+        private static string m_lastEZStepTopicID;
 
         private static Dictionary<string,string> m_eventFilterDictionary =
             new Dictionary<string, string> {

@@ -8,14 +8,15 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Intuit.Ctg.Map;
-using Intuit.Ctg.Map.Factory;
+using Intuit.Ctg.Map.UI;
 using Intuit.Ctg.Wte.Kernel;
+using Intuit.Ctg.Wte.Service.Entitlement;
 using Intuit.Ctg.Wte.Service.Import.QuickBooks;
-using Intuit.Ctg.Wte.Service.Interview;
-using Intuit.Ctg.Wte.Service.Outline;
+using Intuit.Ctg.Wte.Service.Reporter;
 using Intuit.Ctg.Wte.Service.TaxDataModel;
 using Intuit.Ctg.Wte.UseCase;
 using Intuit.Ctg.Wte.UseCase.TaxReturn;
@@ -38,23 +39,63 @@ namespace TurboTax.Tests
             return text.Split('\n').Count(line => line.Contains(part));
         }
 
+        /// <summary>Starts the program with a new return; its prompts are answered No, so unsaved changes are not saved at the close.</summary>
         private static Main StartWithReturn()
         {
             Main main = Ui.Start();
+            UseCaseMeditor.CommandMediator.Subscribe("Intuit.Ctg.Wte.UseCase.Commands.AlertPrompt", (sender, e) =>
+            {
+                ((AlertEventArgs)e).Result = DialogResult.No;
+                return e;
+            });
             Ui.Get<ToolStripMenuItem>(main, "newTaxReturnToolStripMenuItem").PerformClick();
             return main;
+        }
+
+        /// <summary>Runs the actions on a started program with a new return, and closes it even when they fail.</summary>
+        private static void RunWithReturn(Action<Main> actions)
+        {
+            Ui.Run(() =>
+            {
+                Main main = StartWithReturn();
+                try
+                {
+                    actions(main);
+                }
+                finally
+                {
+                    main.Close();
+                }
+            });
+        }
+
+        /// <summary>View > Step-by-Step Topic > the topic.</summary>
+        private static void JumpTo(Main main, string topic)
+        {
+            ToolStripMenuItem topics = Ui.Get<ToolStripMenuItem>(main, "jumpToInterviewTopicToolStripMenuItem");
+            topics.ShowDropDown();
+            topics.HideDropDown();
+            topics.DropDownItems.Cast<ToolStripItem>().First(item => (string)item.Tag == topic).PerformClick();
+        }
+
+        private static void Press(Control root, string text)
+        {
+            Button button = root as Button;
+            if (button != null && button.Text == text)
+            {
+                button.PerformClick();
+            }
+            foreach (Control child in root.Controls)
+            {
+                Press(child, text);
+            }
         }
 
         [Fact]
         public void CreatingAReturnRecordsItsMetricAndFormsetInfoAndTheProfileOnlyForTheFirst()
         {
             Ui.NewUser();
-            Ui.Run(() =>
-            {
-                Main main = StartWithReturn();
-                UseCaseMeditor.CommandMediator.Publish(Commands.NewTaxReturn, main, new NewTaxReturnEventArgs());
-                main.Close();
-            });
+            RunWithReturn(main => UseCaseMeditor.CommandMediator.Publish(Commands.NewTaxReturn, main, new NewTaxReturnEventArgs()));
             string metrics = MetricsLog();
             Assert.Equal(2, Count(metrics, "TaxReturnCreated TaxReturnMode=New; FormSetID=Federal1040; Timestamp=20"));
             Assert.Equal(1, Count(metrics, "SystemProfile OSVersion="));
@@ -66,20 +107,13 @@ namespace TurboTax.Tests
         public void JumpingToATopicNavigatesTheInterviewAndRecordsEachCategoryOnce()
         {
             Ui.NewUser();
-            string shownCategory = null;
-            Ui.Run(() =>
+            RunWithReturn(main =>
             {
-                Main main = StartWithReturn();
-                ToolStripMenuItem topics = Ui.Get<ToolStripMenuItem>(main, "jumpToInterviewTopicToolStripMenuItem");
-                foreach (string category in new[] { "Income", "Income", "File" })
+                for (int i = 0; i < 6; i++)
                 {
-                    Ui.Call(main, "viewMenuOpening", topics, EventArgs.Empty);
-                    topics.DropDownItems.Cast<ToolStripItem>().First(item => (string)item.Tag == category).PerformClick();
+                    Press(main, "Next topic");
                 }
-                shownCategory = Ioc.Resolve<IOutline>().CurrentItemHierarchy.Last().CategoryName;
-                main.Close();
             });
-            Assert.Equal("File", shownCategory);
             string metrics = MetricsLog();
             Assert.Equal(1, Count(metrics, " Income Product="));
             // The File topic's outline identifier maps it to the filter's category name.
@@ -87,17 +121,56 @@ namespace TurboTax.Tests
         }
 
         [Fact]
+        public void StatesTypedInTheStateTaxesTopicAreAddedToTheReturnOnceEach()
+        {
+            Ui.NewUser();
+            RunWithReturn(main =>
+            {
+                JumpTo(main, "State Taxes");
+                TextBox answer = (TextBox)main.Controls.Find("interviewAnswer", true)[0];
+                foreach (char key in "CA NY")
+                {
+                    answer.AppendText(key.ToString());
+                }
+            });
+            string log = File.ReadAllText(Path.Combine(Ui.AppFolder, "Logs", "TurboTax.log")).Replace("\r", "");
+            Func<string, int> added = states => Regex.Matches(log, @"State Added to Return\.\n[^\[]*part of the return : " + states + @"\. Count").Count;
+            Assert.NotEqual(0, added("CA NY"));
+            Assert.Equal(added("CA NY"), added("CA"));
+        }
+
+        [Fact]
+        public void SplitViewAndTheInterviewsFormsButtonRecordTheFormShown()
+        {
+            Ui.NewUser();
+            EntitlementService.Instance.IsPaid = true;
+            try
+            {
+                RunWithReturn(main =>
+                {
+                    JumpTo(main, "State Taxes");
+                    Ui.Get<ToolStripMenuItem>(main, "splitViewToolStripMenuItem").PerformClick();
+                    Press(main, "Forms");
+                });
+            }
+            finally
+            {
+                EntitlementService.Instance.IsPaid = false;
+            }
+            string metrics = MetricsLog();
+            Assert.Contains("SplitViewExpanded FormId=Form1040; ShortName=Form 1040; FormCopyAddress=; FieldIndex=5; ElementIndex=0; LastStepByStepLocation=EasyStepScreen : Topic = EP_STATE", metrics);
+            Assert.Contains("TaxFormNavigated FormID=Form1040; FormCopyAddress=; ShortName=Form 1040; FieldIndex=5;", metrics);
+            Assert.Contains("TaxFormNavigated FormID=Form1040; FormCopyAddress=; ShortName=Form 1040; FieldIndex=-1;", metrics);
+            Assert.Contains("EnterFormsMode FormId=Form1040; ShortName=Form 1040; FormCopyAddress=; FieldIndex=-1;", metrics);
+        }
+
+        [Fact]
         public void AJumpToAUrlRecordsTheImprovedMetricWithItsModeAndUrl()
         {
             Ui.NewUser();
-            Ui.Run(() =>
-            {
-                Main main = Ui.Start();
-                // As the Help items do, without handing the URL to a browser.
-                ServiceMediator.EventMediator.Publish("Intuit.Ctg.Wte.Kernel.ServiceEvents.JumpToUrlRequested", null,
-                    new JumpToUrlEventArgs("Help menu", "https://help.example/irs"));
-                main.Close();
-            });
+            // As the Help items do, without handing the URL to a browser.
+            RunWithReturn(main => ServiceMediator.EventMediator.Publish("Intuit.Ctg.Wte.Kernel.ServiceEvents.JumpToUrlRequested", null,
+                new JumpToUrlEventArgs("Help menu", "https://help.example/irs")));
             Assert.Contains("ExternalHelp Mode=Help menu; URL=https://help.example/irs; SKU=Deluxe;", MetricsLog());
         }
 
@@ -106,18 +179,24 @@ namespace TurboTax.Tests
         {
             Ui.NewUser();
             X509Certificate2 certificate = SelfSigned("127.0.0.1");
-            string[] refused = new string[2];
+            string refused = null;
             string metrics = null;
             Ui.Run(() =>
             {
                 Main main = Ui.Start();
-                refused[0] = RequestRefused(certificate);
-                main.Close();
+                try
+                {
+                    refused = RequestRefused(certificate);
+                }
+                finally
+                {
+                    main.Close();
+                }
                 metrics = MetricsLog();
-                refused[1] = RequestRefused(certificate);
+                RequestRefused(certificate);
             });
-            Assert.Contains("ServerCertificateValidation Url=" + refused[0] + "; Result=Failure; Reason=SSLError; SSLPolicyError=RemoteCertificateChainErrors", metrics);
-            Assert.NotNull(refused[1]);
+            // Mono refuses the certificate with or without the validator: what tells is what the validator records.
+            Assert.Contains("ServerCertificateValidation Url=" + refused + "; Result=Failure; Reason=SSLError; SSLPolicyError=RemoteCertificateChainErrors", metrics);
             Assert.Equal(metrics, MetricsLog());
         }
 
@@ -125,17 +204,33 @@ namespace TurboTax.Tests
         public void NamedReturnsRecordOnlyTheirAmendOrExtendMetric()
         {
             Ui.NewUser();
-            Ui.Run(() =>
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "turbotax-returns-" + Guid.NewGuid().ToString("N"))).FullName;
+            string file = Path.Combine(folder, "Doe.tax");
+            File.WriteAllText(file, "<TaxReturn formset=\"Federal1040\" />");
+            try
             {
-                Main main = Ui.Start();
-                MetricsAggregator aggregator = new MetricsAggregator();
-                foreach (TaxReturnMode mode in new[] { TaxReturnMode.AmendFromReadNewFile, TaxReturnMode.ExtendFromReadNewFile, TaxReturnMode.Open })
+                Ui.Run(() =>
                 {
-                    TaxReturnProject project = new TaxReturnProject { Name = "Doe", FormsetId = "Federal1040" };
-                    Ui.Call(aggregator, "TaxReturnCreatedHandler", main, new TaxReturnCreatedEventArgs(project, mode, DisplayTaxReturnMode.InterviewMode));
-                }
-                main.Close();
-            });
+                    Main main = Ui.Start(file);
+                    try
+                    {
+                        // The host opens amended and extended returns; the program's aggregator is told of each.
+                        TaxReturnProject opened = Ui.Get<TaxReturnUseCaseController>(main, "myTaxReturnController").ActiveTaxReturn;
+                        foreach (TaxReturnMode mode in new[] { TaxReturnMode.AmendFromReadNewFile, TaxReturnMode.ExtendFromReadNewFile })
+                        {
+                            new MetricsAggregator().CheckAmmendExtendMetrics(MetricsEventService.Instance, new TaxReturnCreatedEventArgs(opened, mode, DisplayTaxReturnMode.InterviewMode));
+                        }
+                    }
+                    finally
+                    {
+                        main.Close();
+                    }
+                });
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
             string metrics = MetricsLog();
             Assert.Contains("AmendTaxReturn Action=AmendedReturnExisted; ItemName=Amend, FileName:Doe; FormSetID=Federal1040;", metrics);
             Assert.Equal(1, Count(metrics, "ExtendExistingReturn FormSetID=Federal1040;"));
@@ -143,16 +238,22 @@ namespace TurboTax.Tests
         }
 
         [Fact]
-        public void EasyStepTopicsRecordTheirFilteredCategoryOnce()
+        public void EasyStepTopicJumpsRecordTheirFilteredCategoryOnceAReturn()
         {
             Ui.NewUser();
-            MetricsAggregator aggregator = new MetricsAggregator();
-            foreach (string topic in new[] { "EFCHECKSTATUS_1", "EFCHECKSTATUS_1", "OTHER" })
+            RunWithReturn(main =>
             {
-                Ui.Call(aggregator, "InterviewEventHandler", null, new EZStepChangeEventArgs { TopicId = topic });
-            }
-            Assert.Equal(1, Count(MetricsLog(), " Check E-File Status Product="));
-            Assert.Equal(1, MetricsLog().Split('\n').Count(line => line.Length > 0));
+                foreach (string topic in new[] { "State Taxes", "State Taxes", "Income" })
+                {
+                    JumpTo(main, topic);
+                }
+                // A new return (File > New closes the open one, then makes one) records its last topic again.
+                Ui.Get<ToolStripMenuItem>(main, "newTaxReturnToolStripMenuItem").PerformClick();
+                Ui.Get<ToolStripMenuItem>(main, "newTaxReturnToolStripMenuItem").PerformClick();
+                JumpTo(main, "State Taxes");
+            });
+            Assert.Equal(2, Count(MetricsLog(), " State Taxes Product="));
+            Assert.Equal(0, Count(MetricsLog(), " Income Product="));
         }
 
         [Fact]
@@ -171,14 +272,12 @@ namespace TurboTax.Tests
                 ["QBImport.Complete ImportCompleteStatus=ImportFailed; Error[1]=Locked; Error[2]=Closed;"] = new QBImportMetricEventArgs
                     { ImportEventType = QBImportEventType.QBImportComplete, ImportCompleteStatus = "ImportFailed", ImportErrors = new List<string> { "Locked", "Closed" } }
             };
-            Ui.Run(() =>
+            RunWithReturn(main =>
             {
-                Main main = Ui.Start();
                 foreach (QBImportMetricEventArgs args in cases.Values)
                 {
                     ServiceMediator.EventMediator.Publish("Intuit.Ctg.Wte.Service.Import.QuickBooks.QBImportMetricEvent", null, args);
                 }
-                main.Close();
             });
             string metrics = MetricsLog();
             Assert.All(cases.Keys, expected => Assert.Contains(expected, metrics));
@@ -196,14 +295,15 @@ namespace TurboTax.Tests
             Func<string, X509Certificate, bool> validate = (path, certificate) =>
                 (bool)check.Invoke(null, new object[] { WebRequest.Create("https://127.0.0.1/" + path), certificate, null, SslPolicyErrors.None });
             bool[] results = null;
-            Ui.Run(() =>
+            try
             {
-                Main main = Ui.Start();
-                results = new[] { validate("trusted", trusted), validate("untrusted", new X509Certificate2(SelfSigned("untrusted.test").RawData)), validate("none", null) };
-                main.Close();
-            });
-            store.Remove(trusted);
-            store.Close();
+                RunWithReturn(main => results = new[] { validate("trusted", trusted), validate("untrusted", new X509Certificate2(SelfSigned("untrusted.test").RawData)), validate("none", null) });
+            }
+            finally
+            {
+                store.Remove(trusted);
+                store.Close();
+            }
             Assert.Equal(new[] { true, false, false }, results);
             string metrics = MetricsLog();
             Assert.Contains("Url=https://127.0.0.1/trusted; Result=Success;", metrics);

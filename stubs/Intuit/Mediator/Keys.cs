@@ -18,5 +18,8 @@ namespace Intuit.Ctg.Wte.UseCase
     public static class UseCaseEvents
     {
         public const string LiveCommunityStatus = "Intuit.Ctg.Wte.UseCase.UseCaseEvents.LiveCommunityStatus";
+        public const string TaxFormNavigatedEvent = "Intuit.Ctg.Wte.UseCase.UseCaseEvents.TaxFormNavigatedEvent";
+        public const string UserEnteredFormsModeFromInterview = "Intuit.Ctg.Wte.UseCase.UseCaseEvents.UserEnteredFormsModeFromInterview";
+        public const string UserExpandedSplitView = "Intuit.Ctg.Wte.UseCase.UseCaseEvents.UserExpandedSplitView";
     }
 }

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Intuit.Ctg.Map;
 
 namespace Intuit.Ctg.Wte.Service.TaxDataModel
@@ -186,6 +187,15 @@ namespace Intuit.Ctg.Wte.Service.TaxDataModel
             }
             myStates.InstalledStates.Add(new State { MctCode = mctCode });
             return true;
+        }
+
+        /// <summary>Makes the states the ones that are part of the open return; true when one of them is new.</summary>
+        internal bool SetPartOfReturnStates(List<string> mctCodes)
+        {
+            bool added = mctCodes.Any(c => !myStates.PartOfReturnStates.Exists(s => s.MctCode == c));
+            myStates.PartOfReturnStates.Clear();
+            myStates.PartOfReturnStates.AddRange(mctCodes.Select(c => new State { MctCode = c }));
+            return added;
         }
 
         private static GroupTemplate Template(string id)

@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Intuit.Ctg.Map;
 using Intuit.Ctg.Map.Mediator;
 using Intuit.Ctg.Map.UI;
+using Intuit.Ctg.Wte.Service.Forms;
 using Intuit.Ctg.Wte.Service.TaxDataModel;
 using Intuit.Ctg.Wte.UseCase.Help;
 using Intuit.Ctg.Wte.UseCase.Interview;
@@ -55,6 +56,9 @@ namespace Intuit.Ctg.Wte.UseCase.Forms
         {
             Logger.Instance().Info("Forms: controller created");
         }
+
+        /// <summary>The form shown last in forms mode or split view, with the line where the cursor is.</summary>
+        internal static FormsDisplayEventArgs Shown { get; private set; }
 
         /// <summary>The form shown in forms mode; null outside it.</summary>
         public string ActiveFormName
@@ -307,6 +311,13 @@ namespace Intuit.Ctg.Wte.UseCase.Forms
             return true;
         }
 
+        /// <summary>Publishes a forms event for the form shown and the line where the cursor is.</summary>
+        internal static void PublishShown(string key, object sender, string form, int line)
+        {
+            Shown = new FormsDisplayEventArgs { FormID = form.Replace(" ", string.Empty), DisplayName = form, FieldIndex = line };
+            UseCaseMeditor.EventMediator.Publish(key, sender, Shown);
+        }
+
         /// <summary>The lines of a form, filled from the open return's interview answers.</summary>
         internal static List<string> FormLines(string form)
         {
@@ -375,6 +386,10 @@ namespace Intuit.Ctg.Wte.UseCase.Forms
             myLines.Items.AddRange(FormLines(form).Cast<object>().ToArray());
             ShowStatus(string.Empty);
             Logger.Instance().Info("Forms: showing " + form);
+            if (myRunning)
+            {
+                PublishShown(UseCaseEvents.TaxFormNavigatedEvent, this, form, myLines.SelectedIndex);
+            }
         }
 
         private void ShowStatus(string text)

@@ -64,7 +64,7 @@ namespace Intuit.Ctg.Wte.UseCase.Interview
             InterviewUseCaseController interview = InterviewUseCaseController.Current;
             if (interview != null)
             {
-                interview.GoToTopic(category);
+                interview.GoToTopic(category, true);
             }
         }
     }

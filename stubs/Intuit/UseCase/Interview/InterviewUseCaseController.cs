@@ -108,6 +108,11 @@ namespace Intuit.Ctg.Wte.UseCase.Interview
                 mySplitViewEnabled = value;
                 Logger.Instance().Info("Interview: split view " + (value ? "enabled" : "disabled"));
                 ShowTopic();
+                if (value)
+                {
+                    FormsUseCaseController.PublishShown(UseCaseEvents.UserExpandedSplitView, this, "Form 1040", myTopicIndex);
+                    FormsUseCaseController.PublishShown(UseCaseEvents.TaxFormNavigatedEvent, this, "Form 1040", myTopicIndex);
+                }
             }
         }
 
@@ -272,8 +277,8 @@ namespace Intuit.Ctg.Wte.UseCase.Interview
             return true;
         }
 
-        /// <summary>Moves the interview to a category's topic.</summary>
-        internal void GoToTopic(string category)
+        /// <summary>Moves the interview to a category's topic; a Step-by-Step topic jump is an EasyStep move.</summary>
+        internal void GoToTopic(string category, bool easyStep = false)
         {
             int index = Array.FindIndex(Topics, t => t[0] == category);
             Logger.Instance().Info("Interview: go to topic " + category + (index < 0 ? " (no such topic)" : string.Empty));
@@ -281,7 +286,8 @@ namespace Intuit.Ctg.Wte.UseCase.Interview
             {
                 myTopicIndex = index;
                 ShowTopic();
-                Navigated?.Invoke(this, new NavigationChangeEventArgs { IsInterview = true });
+                Navigated?.Invoke(this, easyStep ? new EZStepChangeEventArgs { TopicId = Topics[index][1], EntryPointId = Topics[index][1] }
+                    : new NavigationChangeEventArgs { IsInterview = true });
             }
         }
 
@@ -328,6 +334,10 @@ namespace Intuit.Ctg.Wte.UseCase.Interview
                 Logger.Instance().Info("Interview: forms mode asked");
                 UseCaseMeditor.CommandMediator.Publish("Intuit.Ctg.Wte.UseCase.Commands.SwitchActiveMode", this,
                     new SwitchActiveModeEventArgs(SwitchActiveModeEventArgs.Mode.Forms));
+                if (mySuspended)
+                {
+                    UseCaseMeditor.EventMediator.Publish(UseCaseEvents.UserEnteredFormsModeFromInterview, this, FormsUseCaseController.Shown);
+                }
             });
             mySplitButton = UseCaseUi.AddButton(myButtons, "Split view", delegate
             {

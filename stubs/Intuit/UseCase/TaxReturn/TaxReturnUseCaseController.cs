@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Intuit.Ctg.Map;
 using Intuit.Ctg.Map.UI;
 using Intuit.Ctg.Map.UI.WinForm;
+using Intuit.Ctg.Wte.Kernel;
 using Intuit.Ctg.Wte.Kernel.Config;
 using Intuit.Ctg.Wte.Service.TaxDataModel;
 using Intuit.Ctg.Wte.UseCase.Interview;
@@ -251,8 +252,13 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
                 if (TaxReturnData.Active == data)
                 {
                     WriteAutosave();
+                    if (TaxDataModelService.Instance.SetPartOfReturnStates(States()))
+                    {
+                        ServiceMediator.EventMediator.Publish(TaxReturnStatesConsts.StateAddedToReturn, this, EventArgs.Empty);
+                    }
                 }
             };
+            TaxDataModelService.Instance.SetPartOfReturnStates(States());
             ActiveTaxReturn = new TaxReturnProject
             {
                 Name = data.FileName == null ? string.Empty : Path.GetFileNameWithoutExtension(data.FileName),
@@ -334,6 +340,7 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
             ActiveTaxReturn = null;
             TaxReturnData.Active = null;
             TaxDataModelService.Instance.ActiveTaxReturnProject = null;
+            TaxDataModelService.Instance.SetPartOfReturnStates(States());
             try
             {
                 File.Delete(AutosavePath);
@@ -386,11 +393,12 @@ namespace Intuit.Ctg.Wte.UseCase.TaxReturn
             return null;
         }
 
+        /// <summary>The two-letter state codes the open return names.</summary>
         private List<string> States()
         {
             TaxReturnData data = TaxReturnData.Active;
-            return data == null ? new List<string>() :
-                data.Get(InterviewUseCaseController.StateTopic).Split(new[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            return data == null ? new List<string>() : data.Get(InterviewUseCaseController.StateTopic).ToUpperInvariant()
+                .Split(new[] { ' ', ',', ';', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Where(s => s.Length == 2 && s.All(char.IsLetter)).ToList();
         }
 
         private string AskForFile(bool open, string current)
