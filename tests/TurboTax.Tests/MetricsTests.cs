@@ -14,6 +14,8 @@ using System.Windows.Forms;
 using Intuit.Ctg.Map;
 using Intuit.Ctg.Map.UI;
 using Intuit.Ctg.Wte.Kernel;
+using Intuit.Ctg.Wte.Service.Bookmarks;
+using Intuit.Ctg.Wte.Service.Bookmarks.Bookmarks.DataAccess;
 using Intuit.Ctg.Wte.Service.Entitlement;
 using Intuit.Ctg.Wte.Service.Import.QuickBooks;
 using Intuit.Ctg.Wte.Service.Reporter;
@@ -281,6 +283,33 @@ namespace TurboTax.Tests
             });
             string metrics = MetricsLog();
             Assert.All(cases.Keys, expected => Assert.Contains(expected, metrics));
+        }
+
+        [Fact]
+        public void BookmarksAndTheAuditDefensePurchaseFlowRecordTheirDetails()
+        {
+            Ui.NewUser();
+            var bookmarks = new Dictionary<string, object>
+            {
+                ["interview"] = new InterviewBookmarkElement { TopicId = "EP_STATE", FormSetId = "CA" },
+                ["step"] = new EZStepBookmarkElement { EntryPointId = "EP_INCOME", FormSetId = "Federal1040" },
+                ["other"] = "other"
+            };
+            RunWithReturn(main =>
+            {
+                foreach (var bookmark in bookmarks)
+                {
+                    ServiceMediator.EventMediator.Publish(BookmarksEvents.UserCreatedBookmark, null,
+                        new BookmarkAddedEventArgs { NewBookmark = new BookmarkElement { Title = "Check", Description = bookmark.Key, Item = bookmark.Value } });
+                }
+                ServiceMediator.EventMediator.Publish(Entitlement.AuditDefense.PurchaseFlowEvent, null,
+                    new Entitlement.AuditDefensePurchaseFlowEventArgs { PurchasePagesVisited = "Offer,Payment", PaymentMethod = "Card" });
+            });
+            string metrics = MetricsLog();
+            Assert.Contains("FlagCreated Title=Check; Description=interview; Type=Interview Bookmark; TopicId=EP_STATE; FormSetId=CA;", metrics);
+            Assert.Contains("FlagCreated Title=Check; Description=step; Type=EZ Step Bookmark; EntryPoint=EP_INCOME; FormSetId=Federal1040;", metrics);
+            Assert.DoesNotContain("Description=other", metrics);
+            Assert.Contains("AuditDefenseFlow PurchaseScreensVisited=Offer,Payment; PaymentMethod=Card;", metrics);
         }
 
         [Fact]
