@@ -105,8 +105,9 @@ namespace Intuit.Ctg.Wte.Service.TaxDataModel
     }
 
     /// <summary>
-    /// Tax data model: the active return (set by the tax-return controller), its formset, the states
-    /// recorded by the delivery service, and the autosave kept in &lt;ApplicationData&gt;/TurboTax/Autosave/autosave.txt.
+    /// Tax data model: the active return and the states that are part of it (set by the tax-return controller), its
+    /// formset, the states recorded as installed by the delivery service, and the autosave kept in
+    /// &lt;ApplicationData&gt;/TurboTax/Autosave/autosave.txt.
     /// Registers itself with Ioc as ITaxDataModelService.
     /// </summary>
     public class TaxDataModelService : ITaxDataModelService
