@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Intuit.Ctg.Map;
 
 namespace Intuit.Ctg.Wte.Service.TaxDataModel
@@ -104,8 +105,9 @@ namespace Intuit.Ctg.Wte.Service.TaxDataModel
     }
 
     /// <summary>
-    /// Tax data model: the active return (set by the tax-return controller), its formset, the states
-    /// recorded by the delivery service, and the autosave kept in &lt;ApplicationData&gt;/TurboTax/Autosave/autosave.txt.
+    /// Tax data model: the active return and the states that are part of it (set by the tax-return controller), its
+    /// formset, the states recorded as installed by the delivery service, and the autosave kept in
+    /// &lt;ApplicationData&gt;/TurboTax/Autosave/autosave.txt.
     /// Registers itself with Ioc as ITaxDataModelService.
     /// </summary>
     public class TaxDataModelService : ITaxDataModelService
@@ -186,6 +188,15 @@ namespace Intuit.Ctg.Wte.Service.TaxDataModel
             }
             myStates.InstalledStates.Add(new State { MctCode = mctCode });
             return true;
+        }
+
+        /// <summary>Makes the states the ones that are part of the open return; true when one of them is new.</summary>
+        internal bool SetPartOfReturnStates(List<string> mctCodes)
+        {
+            bool added = mctCodes.Any(c => !myStates.PartOfReturnStates.Exists(s => s.MctCode == c));
+            myStates.PartOfReturnStates.Clear();
+            myStates.PartOfReturnStates.AddRange(mctCodes.Select(c => new State { MctCode = c }));
+            return added;
         }
 
         private static GroupTemplate Template(string id)
