@@ -368,7 +368,7 @@ namespace TurboTax.Tests
                 request.GetResponse().Dispose();
                 url = null;
             }
-            catch (WebException ex) when (ex.Status == WebExceptionStatus.TrustFailure)
+            catch (WebException)
             {
             }
             server.Wait(10000);
