@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -8,7 +10,7 @@ namespace TurboTax.Tests
 {
     /// <summary>
     /// Runs test bodies on their own UI thread, with the per-user files (preferences, log, autosave) in a folder of
-    /// the test run, and reads the private state of the program's objects.
+    /// the test run (removed when the run ends), and reads the private state of the program's objects.
     /// </summary>
     internal static class Ui
     {
@@ -18,6 +20,18 @@ namespace TurboTax.Tests
         {
             Directory.CreateDirectory(UserFolder);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", UserFolder);
+            EventHandler remove = delegate
+            {
+                try
+                {
+                    Directory.Delete(UserFolder, true);
+                }
+                catch (IOException)
+                {
+                }
+            };
+            AppDomain.CurrentDomain.DomainUnload += remove;
+            AppDomain.CurrentDomain.ProcessExit += remove;
         }
 
         public static string AppFolder => Path.Combine(UserFolder, "TurboTax");
@@ -33,6 +47,10 @@ namespace TurboTax.Tests
             }
         }
 
+        /// <summary>
+        /// Runs the body on a UI thread; the windows it leaves open go away and the engine and the file dialog choice
+        /// are reset even when it fails, so no later test waits on them or starts from them.
+        /// </summary>
         public static void Run(Action body)
         {
             Exception failure = null;
@@ -45,6 +63,12 @@ namespace TurboTax.Tests
                 catch (Exception ex)
                 {
                     failure = ex;
+                }
+                finally
+                {
+                    Application.OpenForms.Cast<Form>().ToList().ForEach(form => form.Dispose());
+                    IntuitTaxInterop.AppManager.Instance().Dispose();
+                    Intuit.Ctg.Map.UI.WinForm.CommonDialogPromptProxy.UseInternalDialog = false;
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
@@ -66,6 +90,26 @@ namespace TurboTax.Tests
             main.Show();
             Application.DoEvents();
             return main;
+        }
+
+        /// <summary>Runs the action, answering OK to each modal dialog it shows; returns their titles.</summary>
+        public static List<string> AnswerDialogs(Action action)
+        {
+            List<string> titles = new List<string>();
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        titles.Add(dialog.Text);
+                        dialog.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return titles;
         }
 
         public static T Get<T>(object target, string name)
