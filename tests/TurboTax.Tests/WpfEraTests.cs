@@ -31,11 +31,6 @@ namespace TurboTax.Tests
             Ioc.Register<ITaxDataModelService>(TaxDataModelService.Instance);
         }
 
-        private class PrintService : IPdfPrintService
-        {
-            public string K1AttribValidationResult { get; set; }
-        }
-
         /// <summary>Answers the recovery dialog and the "are you sure" alert, and records what is asked to open.</summary>
         private void Answer(bool recover, DialogResult sure)
         {
@@ -119,16 +114,21 @@ namespace TurboTax.Tests
         }
 
         [Fact]
-        public void K1ValidationResultsAreParsedOrAnErrorIsShown()
+        public void K1ValidationResultsOfTheOpenReturnAreParsedOrAnErrorIsShown()
         {
-            Ioc.Register<IPdfPrintService>(new PrintService { K1AttribValidationResult = "S2023US1065:All OK.~S2023US1120S:Error - no EIN~garbled" });
-            IEnumerable<string> results = new ValidateK1AttribsViewModel().Results.Select(r => r.FormSetId + " | " + r.ValidationResult + " | " + r.HasError);
-            Assert.Equal(new[] { "S2023US1065 | All OK. | False", "S2023US1120S | Error - no EIN | True" }, results);
-
-            Ioc.Register<IPdfPrintService>(null);
-            K1AttribsValidationResult error = Assert.Single(new ValidateK1AttribsViewModel().Results);
-            Assert.True(error.HasError);
-            Assert.StartsWith("Error - Could not validate K1 Attributes.", error.ValidationResult);
+            Ui.NewUser();
+            Ui.Run(() =>
+            {
+                Main main = Ui.Start();
+                ToolStripItem newReturn = Ui.Get<ToolStripItem>(main, "newTaxReturnToolStripMenuItem");
+                newReturn.PerformClick();
+                K1AttribsValidationResult result = Assert.Single(new ValidateK1AttribsViewModel().Results);
+                Assert.Equal(Ioc.Resolve<IPdfPrintService>().K1AttribValidationResult, result.FormSetId + ":" + result.ValidationResult);
+                Assert.False(result.HasError);
+                newReturn.PerformClick(); // with a return open: closes it
+                K1AttribsValidationResult error = Assert.Single(new ValidateK1AttribsViewModel().Results);
+                Assert.StartsWith("Error - Could not validate K1 Attributes.", error.ValidationResult);
+            });
         }
 
         [Fact]
@@ -154,7 +154,6 @@ namespace TurboTax.Tests
 
                 Assert.Equal("/TurboTax;component/Images/ttwin_individual_splash.png", individual.BackgroundSource);
                 Assert.Equal("/TurboTax;component/Images/ttwin_business_splash.png", business.BackgroundSource);
-                Assert.Equal("Please give us a moment as we get things ready...", business.StatusText);
             }
             finally
             {

@@ -6,6 +6,7 @@ using Intuit.Ctg.Map.Factory;
 using Intuit.Ctg.Wte.Service.Activation;
 using Intuit.Ctg.Wte.Service.Delivery;
 using Intuit.Ctg.Wte.Service.Entitlement;
+using Intuit.Ctg.Wte.Service.Print;
 
 namespace Intuit.Ctg.Wte.UseCase.Startup
 {
@@ -38,6 +39,7 @@ namespace Intuit.Ctg.Wte.UseCase.Startup
             Logger.Instance().Info("Startup: run");
             Ioc.Register<IApplicationSessionAttribute>(EntitlementService.Instance);
             Ioc.Register<IProductConfigurationService>(EntitlementService.Instance);
+            Ioc.Register<IPdfPrintService>(new PdfPrintService());
             initialize(this, new StartupEventArgs());
             Logger.Instance().Info("Startup: main window initialized");
         }
