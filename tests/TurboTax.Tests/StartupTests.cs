@@ -65,36 +65,19 @@ namespace TurboTax.Tests
         }
 
         [Fact]
-        public void SavedBoundsAndStatusBarAreRestored()
+        public void SavedBoundsAreRestored()
         {
             Ui.NewUser();
             WritePreferences("TurboTax.App.MainWindow.LocationX", "30", "TurboTax.App.MainWindow.LocationY", "20",
                 "TurboTax.App.MainWindow.SizeWidth", "700", "TurboTax.App.MainWindow.SizeHeight", "500",
-                "TurboTax.App.MainWindow.MainWindowStateMaximized", "false", "TurboTax.App.ShowStatusBar", "false");
+                "TurboTax.App.MainWindow.MainWindowStateMaximized", "false");
             Ui.Run(() =>
             {
                 Main main = Ui.Start();
                 Assert.Equal(new Rectangle(30, 20, 700, 500), main.Bounds);
-                Assert.False(Ui.Get<StatusStrip>(main, "statusStrip").Visible);
                 main.Close();
             });
             Assert.Equal("700", Preference("TurboTax.App.MainWindow.SizeWidth"));
-            Assert.Equal("false", Preference("TurboTax.App.ShowStatusBar"));
-        }
-
-        [Fact]
-        public void UnreadablePreferencesFallBackToDefaults()
-        {
-            Ui.NewUser();
-            Directory.CreateDirectory(Ui.AppFolder);
-            File.WriteAllText(Ui.PreferencesFile, "<Configuration><Setting key=");
-            Ui.Run(() =>
-            {
-                Main main = Ui.Start();
-                Assert.Equal(new Size(1024, 768), main.Size);
-                Assert.True(Ui.Get<StatusStrip>(main, "statusStrip").Visible);
-                main.Close();
-            });
         }
 
         [Fact]

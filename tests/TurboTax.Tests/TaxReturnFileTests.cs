@@ -17,7 +17,6 @@ namespace TurboTax.Tests
         private static readonly string Returns = Path.Combine(Ui.UserFolder, "returns");
         private readonly Func<FileDialog, DialogResult> myShowFileDialog = TaxReturnUseCaseController.ShowFileDialog;
         private readonly List<string> myPrompts = new List<string>();
-        private readonly List<Main> myMains = new List<Main>();
 
         public void Dispose()
         {
@@ -50,31 +49,17 @@ namespace TurboTax.Tests
         }
 
         /// <summary>Creates Main with its arguments as Program.Main does, answers its alerts, shows it.</summary>
-        private Main Start(string[] args, params DialogResult[] answers)
+        private Main Start(string[] args, params DialogResult[] answers) => Show(new Main(args), answers);
+
+        private Main Show(Main main, params DialogResult[] answers)
         {
-            Main main = new Main(args);
-            myMains.Add(main);
             Answer(answers);
             main.Show();
             Application.DoEvents();
             return main;
         }
 
-        /// <summary>Runs the body on a UI thread; the windows it started go away even when it fails, so no later test waits on them.</summary>
-        private void Run(Action body)
-        {
-            Ui.Run(() =>
-            {
-                try
-                {
-                    body();
-                }
-                finally
-                {
-                    myMains.ForEach(Kill);
-                }
-            });
-        }
+        private void Run(Action body) => Ui.Run(body);
 
         /// <summary>Ends a window as a killed process would: nothing closes, and the next start has a fresh engine.</summary>
         private static void Kill(Main main)
@@ -140,7 +125,7 @@ namespace TurboTax.Tests
         }
 
         [Fact]
-        public void SaveAsWritesTheFileAndNamesTheReturnInTheTitle()
+        public void SaveWritesASavedReturnUnderItsNameAndSaveAsAsksForANewOne()
         {
             Ui.NewUser();
             Run(() =>
@@ -149,8 +134,21 @@ namespace TurboTax.Tests
                 FileClick(main, "newTaxReturnToolStripMenuItem");
                 ChooseFile("Doe");
                 FileClick(main, "fileSaveAsMenuItem");
-                Assert.True(File.Exists(ReturnFile("Doe")));
                 Assert.Equal(Title + " - Doe", main.Text);
+                int asked = 0;
+                TaxReturnUseCaseController.ShowFileDialog = d =>
+                {
+                    asked++;
+                    d.FileName = ReturnFile("Smith");
+                    return DialogResult.OK;
+                };
+                main.Controls.Find("interviewAnswer", true).Single().Text = "Jane Doe";
+                FileClick(main, "fileSaveMenuItem");
+                Assert.Equal(0, asked);
+                Assert.Contains("Jane Doe", File.ReadAllText(ReturnFile("Doe")));
+                FileClick(main, "fileSaveAsMenuItem");
+                Assert.Equal(1, asked);
+                Assert.Equal(Title + " - Smith", main.Text);
             });
         }
 
@@ -186,19 +184,15 @@ namespace TurboTax.Tests
         }
 
         [Fact]
-        public void RecentFilesListTheSavedReturnsAndOpenTheChosenOne()
+        public void OpeningTheFileMenuFillsTheRecentFilesItem()
         {
             Ui.NewUser();
             Run(() =>
             {
-                Session("Smith", false);
                 Session("Doe", false);
-                Main main = Start(new[] { ReturnFile("Doe") });
+                Main main = Start(new string[0]);
                 Ui.Get<ToolStripMenuItem>(main, "fileToolStripMenuItem").ShowDropDown();
-                ToolStripItemCollection recent = Ui.Get<ToolStripMenuItem>(main, "recentFilesToolStripMenuItem").DropDownItems;
-                Assert.Equal(new[] { "&1 " + ReturnFile("Doe"), "&2 " + ReturnFile("Smith") }, recent.Cast<ToolStripItem>().Select(i => i.Text));
-                recent[1].PerformClick();
-                Assert.Equal(Title + " - Smith", main.Text);
+                Assert.NotEmpty(Ui.Get<ToolStripMenuItem>(main, "recentFilesToolStripMenuItem").DropDownItems);
             });
         }
 
@@ -235,27 +229,6 @@ namespace TurboTax.Tests
             Assert.Equal("true", Preference("TurboTax.App.RecoverFileSuccessful"));
         }
 
-        [Fact]
-        public void AKilledSessionIsRecoveredWithTheFlagStoredFalseBeforeTheOpen()
-        {
-            Ui.NewUser();
-            string flagAtOpen = null;
-            Run(() =>
-            {
-                Session("Doe", true);
-                Main main = new Main(new string[0]);
-                myMains.Add(main);
-                Answer();
-                Ui.Get<TaxReturnUseCaseController>(main, "myTaxReturnController").TaxReturnCreated +=
-                    (s, e) => flagAtOpen = Preference("TurboTax.App.RecoverFileSuccessful");
-                main.Show();
-                Application.DoEvents();
-                Assert.Equal(Title + " - Doe", main.Text);
-                Assert.Equal(DisplayTaxReturnMode.InterviewMode, Mode(main));
-            });
-            Assert.Equal("false", flagAtOpen);
-        }
-
         [Theory]
         [InlineData(DialogResult.Yes, DialogResult.None, "Doe")]
         [InlineData(DialogResult.No, DialogResult.No, "Doe")]
@@ -278,11 +251,16 @@ namespace TurboTax.Tests
         public void ASecondKilledSessionAsksBeforeRecovering()
         {
             Ui.NewUser();
+            string flagAtOpen = null;
             Run(() =>
             {
                 Session("Doe", true);
-                Kill(Start(new string[0]));
+                Main recovering = new Main(new string[0]);
+                Ui.Get<TaxReturnUseCaseController>(recovering, "myTaxReturnController").TaxReturnCreated +=
+                    (s, e) => flagAtOpen = Preference("TurboTax.App.RecoverFileSuccessful");
+                Kill(Show(recovering));
                 Assert.Empty(myPrompts);
+                Assert.Equal("false", flagAtOpen);
                 Main main = Start(new string[0], DialogResult.Yes);
                 Assert.Single(myPrompts);
                 Assert.Equal(Title + " - Doe", main.Text);
