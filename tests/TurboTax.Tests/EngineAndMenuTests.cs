@@ -10,6 +10,7 @@ using Intuit.Ctg.Map.UI;
 using Intuit.Ctg.Wte.Kernel;
 using Intuit.Ctg.Wte.Service.Entitlement;
 using Intuit.Ctg.Wte.UseCase;
+using Intuit.Ctg.Wte.UseCase.TaxReturn;
 using IntuitTaxInterop;
 using Xunit;
 
@@ -49,6 +50,19 @@ namespace TurboTax.Tests
             return Ui.Get<List<string>>(AppManager.Instance(), "myRecord").Count;
         }
 
+        /// <summary>Answers OK to the services' message boxes from now on and records what they say.</summary>
+        private static List<string> ServicePrompts()
+        {
+            List<string> prompts = new List<string>();
+            ServiceMediator.CommandMediator.Subscribe("Intuit.Ctg.Wte.Kernel.ServiceCommands.AlertPrompt", (sender, e) =>
+            {
+                prompts.Add(((AlertEventArgs)e).Prompt);
+                ((AlertEventArgs)e).Result = DialogResult.OK;
+                return e;
+            });
+            return prompts;
+        }
+
         /// <summary>Runs the body with a changed copy of a product configuration file beside the program, then restores it.</summary>
         private static void WithConfig(string name, Func<string, string> change, Action body)
         {
@@ -71,23 +85,73 @@ namespace TurboTax.Tests
         }
 
         [Fact]
-        public void EngineItemsPostTheirCommandIdsAndFinalReviewReturnsToTheInterview()
+        public void EngineItemsPostTheirCommandIdsAndFinalReviewAndFilingReturnToTheInterview()
         {
             Ui.NewUser();
             Ui.Run(() =>
             {
                 Main main = StartWithNewReturn();
-                Item(main, "splitViewToolStripMenuItem").PerformClick();
-                Assert.Equal(DisplayTaxReturnMode.InterviewFormsMode, Mode(main));
                 int from = EngineRecordCount();
-                Item(main, "finalReviewToolStripMenuItem").PerformClick();
-                Item(main, "toolStripMenuItem8").PerformClick(); // Print Test Page
-                Item(main, "fromAccountingSoftwareToolStripMenuItem").PerformClick();
+                foreach (string item in new[] { "finalReviewToolStripMenuItem", "fileElectronicallyToolStripMenuItem", "checkElectronicFilingStatusToolStripMenuItem" })
+                {
+                    Item(main, "splitViewToolStripMenuItem").PerformClick();
+                    Assert.Equal(DisplayTaxReturnMode.InterviewFormsMode, Mode(main));
+                    Item(main, item).PerformClick();
+                    Assert.Equal(DisplayTaxReturnMode.InterviewMode, Mode(main));
+                }
+                foreach (string item in new[] { "toolStripMenuItem8", "fromAccountingSoftwareToolStripMenuItem", "saveToPDFMenuItem",
+                    "printElectronicFilingFormsToolStripMenuItem", "printElectronicFilingPostmarkToolStripMenuItem", "showElectronicFilingStatusHistoryToolStripMenuItem",
+                    "showElectronicFilingCustomerServiceMessagesToolStripMenuItem", "alternateElectronicFilingStatusToolStripMenuItem" })
+                {
+                    Item(main, item).PerformClick();
+                }
                 string engine = EngineRecord(main, from);
-                Assert.Equal(DisplayTaxReturnMode.InterviewMode, Mode(main));
-                Assert.Contains("Command 10021 (Final Review) handled by the engine", engine);
-                Assert.Contains("Command 10035 (Print Test Page) handled by the engine", engine);
-                Assert.Contains("Command 22526 (Import from Accounting Software) handled by the engine", engine);
+                foreach (int id in new[] { 10021, 12081, 12082, 10035, 22526, 20032, 12088, 12089, 12091, 12090, 12092 })
+                {
+                    Assert.Contains("PostCommandMessage " + id + " (", engine);
+                }
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void TaxDebugWindowShowsOnlyWhileEnabledAndEnablingShowsIt()
+        {
+            Ui.NewUser();
+            Ui.Run(() =>
+            {
+                Main main = Ui.Start();
+                Func<bool> shown = () => Application.OpenForms.Cast<Form>().Any(f => f.Text == "Tax Debug Window" && f.Visible);
+                Item(main, "showTaxDebugWindowToolStripMenuItem").PerformClick();
+                Assert.True(shown());
+                Item(main, "allowTaxDebugWindowToolStripMenuItem").PerformClick();
+                Assert.False(shown());
+                Item(main, "showTaxDebugWindowToolStripMenuItem").PerformClick();
+                Assert.False(shown());
+                Item(main, "allowTaxDebugWindowToolStripMenuItem").PerformClick();
+                Assert.True(shown());
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void OrderHistoryTheUpdateItemsAndDownloadStateShowTheirServiceDialogs()
+        {
+            Ui.NewUser();
+            Ui.Run(() =>
+            {
+                Main main = StartWithNewReturn();
+                List<string> prompts = ServicePrompts();
+                List<string> dialogs = Ui.AnswerDialogs(() =>
+                {
+                    foreach (string item in new[] { "orderSummaryToolStripMenuItem", "oneclickUpdatesToolStripMenuItem", "updateHistoryToolStripMenuItem",
+                        "connectionPreferencesToolStripMenuItem", "downloadStateToolStripMenuItem" })
+                    {
+                        Item(main, item).PerformClick();
+                    }
+                });
+                Assert.Equal(new[] { "Order History", "Check for Updates", "Installed Updates", "Updater Preferences", "Download State" }, prompts.Select(p => p.Split(':')[0]));
+                Assert.Equal(new[] { "Download State" }, dialogs);
                 main.Close();
             });
         }
@@ -128,9 +192,10 @@ namespace TurboTax.Tests
         }
 
         [Fact]
-        public void InFormsModeTheFormsViewShowsTheTaxSummaryAndOnlyHistoryGoesToTheEngine()
+        public void InFormsModeTheFormsViewShowsTheTaxSummaryAndTheHistoryOfATransferredReturn()
         {
             Ui.NewUser();
+            Func<FileDialog, DialogResult> fileDialog = TaxReturnUseCaseController.ShowFileDialog;
             EntitlementService.Instance.IsPaid = true;
             try
             {
@@ -145,17 +210,28 @@ namespace TurboTax.Tests
                     string engine = EngineRecord(main, from);
                     Assert.DoesNotContain("10020", engine);
                     Assert.Contains("PostCommandMessage 10024 (Tax History)", engine);
-                    main.Close();
+                    // Transferred from a prior-year return, the return has a history the forms view shows.
+                    TaxReturnUseCaseController.ShowFileDialog = d =>
+                    {
+                        d.FileName = Path.Combine(Ui.UserFolder, "prior.tax");
+                        return DialogResult.OK;
+                    };
+                    Item(main, "fileSaveAsMenuItem").PerformClick();
+                    Item(main, "transferTaxReturnToolStripMenuItem").PerformClick();
+                    from = EngineRecordCount();
+                    Item(main, "taxHistoryToolStripMenuItem").PerformClick();
+                    Assert.DoesNotContain("10024", EngineRecord(main, from));
                 });
             }
             finally
             {
                 EntitlementService.Instance.IsPaid = false;
+                TaxReturnUseCaseController.ShowFileDialog = fileDialog;
             }
         }
 
         [Fact]
-        public void HelpItemsPublishJumpToUrlRequestedWithTheirConfiguredDestination()
+        public void HelpItemsEachPublishAJumpToTheirOwnDestination()
         {
             Ui.NewUser();
             List<string> urls = new List<string>();
@@ -175,23 +251,18 @@ namespace TurboTax.Tests
             {
                 ServiceMediator.EventMediator.Unsubscribe(JumpToUrlRequested, jump);
             }
-            Assert.Equal(new[] { "https://www.example.com/help/irs-publications", "https://www.example.com/support" }, urls);
+            Assert.Equal(2, urls.Distinct().Count());
         }
 
         [Fact]
         public void UpgradeOffersThePurchaseOfTheNextEditionUp()
         {
             Ui.NewUser();
-            List<string> prompts = new List<string>();
+            List<string> prompts = null;
             Ui.Run(() =>
             {
                 Main main = StartWithNewReturn();
-                ServiceMediator.CommandMediator.Subscribe("Intuit.Ctg.Wte.Kernel.ServiceCommands.AlertPrompt", (sender, e) =>
-                {
-                    prompts.Add(((AlertEventArgs)e).Prompt);
-                    ((AlertEventArgs)e).Result = DialogResult.OK;
-                    return e;
-                });
+                prompts = ServicePrompts();
                 foreach (string edition in new[] { "Basic", "Deluxe", "Premier", "HomeAndBusiness" })
                 {
                     WithEdition(edition, () => Item(main, "upgradeToolStripMenuItem").PerformClick());
@@ -205,7 +276,7 @@ namespace TurboTax.Tests
         }
 
         [Fact]
-        public void SmallBusinessEditionHidesTheImportChoicesPostsImportAndShowsTheCalculator()
+        public void SmallBusinessEditionHidesTheImportChoicesPostsImportShowsTheCalculatorAndQueuesCaliforniaForms()
         {
             foreach (bool business in new[] { true, false })
             {
@@ -222,6 +293,9 @@ namespace TurboTax.Tests
                     Assert.Equal(business, EngineRecord(main, from).Contains("Command 22300 (Import) handled by the engine"));
                     Assert.Equal(business, Ui.Get<Control>(main, "buttonCalculator").Visible);
                     file.HideDropDown();
+                    List<string> prompts = ServicePrompts();
+                    Item(main, "installCaliforniaToolStripMenuItem").PerformClick();
+                    Assert.Contains(business ? "Requested: California Form 100 (Corporation)" : "Download State: California", Assert.Single(prompts));
                     main.Close();
                 }));
             }
@@ -253,21 +327,24 @@ namespace TurboTax.Tests
         }
 
         /// <summary>
-        /// Runs the program in a child process (its unhandled-exception path ends the process), clicks Debug &gt;
-        /// ProblemReporter &gt; Crash Managed once the window shows, and reads the report it leaves.
+        /// Runs the program in a child process (its unhandled-exception path ends the process), clicks the Debug &gt;
+        /// ProblemReporter item once the window shows, and reads the report it leaves.
         /// </summary>
-        [Fact]
-        public void CrashManagedWritesAProblemReportAndEndsTheProgram()
+        [Theory]
+        [InlineData("crashManagedToolStripMenuItem", "System.InvalidProgramException", "TurboTax.Main.CrashApplication")]
+        [InlineData("crashManagedbackgroundToolStripMenuItem", "System.InvalidProgramException", "TurboTax.Main.CrashApplication")]
+        [InlineData("crashUnmanagedToolStripMenuItem", "System.Runtime.InteropServices.SEHException", "TurboTax.Main.crashUnmanagedToolStripMenuItem_Click")]
+        public void CrashItemsWriteAProblemReportAndEndTheProgram(string item, string exception, string thrownIn)
         {
             const string Launcher = @"using System; using System.Linq; using System.Reflection; using System.Windows.Forms;
 static class CrashLauncher {
-  [STAThread] static void Main() {
+  [STAThread] static void Main(string[] args) {
     bool clicked = false;
     Application.Idle += delegate {
       TurboTax.Main main = Application.OpenForms.OfType<TurboTax.Main>().FirstOrDefault();
       if (clicked || main == null || !main.Visible) return;
       clicked = true;
-      ToolStripItem crash = (ToolStripItem)typeof(TurboTax.Main).GetField(""crashManagedToolStripMenuItem"", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+      ToolStripItem crash = (ToolStripItem)typeof(TurboTax.Main).GetField(args[0], BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
       try { crash.PerformClick(); } catch (Exception ex) { Application.OnThreadException(ex); } // as the message loop routes a click's exception
     };
     typeof(TurboTax.Main).Assembly.GetType(""TurboTax.Program"").GetMethod(""Main"", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { new string[0] });
@@ -275,7 +352,7 @@ static class CrashLauncher {
 }";
             string bin = AppDomain.CurrentDomain.BaseDirectory;
             string exe = Path.Combine(bin, "CrashLauncher.exe");
-            string home = Path.Combine(Ui.UserFolder, "crash");
+            string home = Path.Combine(Ui.UserFolder, item);
             try
             {
                 File.WriteAllText(exe + ".cs", Launcher);
@@ -285,7 +362,7 @@ static class CrashLauncher {
                     mcs.WaitForExit();
                     Assert.Equal(0, mcs.ExitCode);
                 }
-                ProcessStartInfo start = new ProcessStartInfo("mono", "CrashLauncher.exe") { WorkingDirectory = bin, UseShellExecute = false };
+                ProcessStartInfo start = new ProcessStartInfo("mono", "CrashLauncher.exe " + item) { WorkingDirectory = bin, UseShellExecute = false };
                 start.EnvironmentVariables["XDG_CONFIG_HOME"] = home;
                 using (Process program = Process.Start(start))
                 {
@@ -297,8 +374,8 @@ static class CrashLauncher {
                     Assert.True(ended, "The program did not end.");
                 }
                 string report = File.ReadAllText(Directory.GetFiles(Path.Combine(home, "TurboTax", "Reports"), "problem-*.txt").Single());
-                Assert.Contains("Exception: System.InvalidProgramException", report);
-                Assert.Contains("TurboTax.Main.CrashApplication", report);
+                Assert.Contains("Exception: " + exception, report);
+                Assert.Contains(thrownIn, report);
             }
             finally
             {

@@ -41,6 +41,14 @@ namespace TurboTax.Tests
 
         private static T F<T>(Main main, string field) => Ui.Get<T>(main, field);
 
+        /// <summary>Counts the print commands published from now on (the tax return controller no longer gets them).</summary>
+        private static List<object> PrintCommands()
+        {
+            List<object> printed = new List<object>();
+            UseCaseMeditor.CommandMediator.Subscribe(UseCase + "Commands.PrintTaxReturn", (sender, e) => { printed.Add(e); return null; });
+            return printed;
+        }
+
         private static void Click(Main main, string item) => F<ToolStripItem>(main, item).PerformClick();
 
         private static void MouseClick(Main main, string check) =>
@@ -139,6 +147,7 @@ namespace TurboTax.Tests
             Ui.Run(() =>
             {
                 Main main = Open();
+                List<object> printed = PrintCommands();
                 Click(main, "splitViewToolStripMenuItem");
                 // Outside forms mode the interview's request to come back from the forms is ignored.
                 Ui.Call(main, "myInterviewController_SwitchToInterview", null, EventArgs.Empty);
@@ -147,7 +156,9 @@ namespace TurboTax.Tests
                 MouseClick(main, "formsModeCheck");
                 Press(main, "Forms");
                 Click(main, "printMenuItem");
-                Assert.Equal(4, Prompts.Count(p => p.StartsWith("Purchase the full version")));
+                F<Button>(main, "buttonPrintCenter").PerformClick();
+                Assert.Equal(5, Prompts.Count(p => p.StartsWith("Purchase the full version")));
+                Assert.Empty(printed);
                 Assert.Equal("S", Checked(main));
                 Assert.False(F<ToolStripMenuItem>(main, "formsToolStripMenuItem").Visible);
                 main.Close();
@@ -186,6 +197,48 @@ namespace TurboTax.Tests
                     Click(main, "formsViewToolStripMenuItem");
                     Press(main, "Back to Step-by-Step");
                     Assert.Equal("I", Checked(main));
+                    main.Close();
+                });
+            }
+            finally
+            {
+                EntitlementService.Instance.IsPaid = false;
+            }
+        }
+
+        [Fact]
+        public void PaidFormsViewRemovesTheStateAddsAFormShowsErrorsZoomsAndPrints()
+        {
+            EntitlementService.Instance.IsPaid = true;
+            try
+            {
+                Ui.Run(() =>
+                {
+                    Main main = Open();
+                    List<object> printed = PrintCommands();
+                    OpenMenu(main, "jumpToInterviewTopicToolStripMenuItem");
+                    F<ToolStripMenuItem>(main, "jumpToInterviewTopicToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Single(i => "State Taxes".Equals(i.Tag)).PerformClick();
+                    Controls(main).Single(c => c.Name == "interviewAnswer").Text = "CA";
+                    Func<bool> removeState = () =>
+                    {
+                        OpenMenu(main, "fileToolStripMenuItem");
+                        return F<ToolStripItem>(main, "toolStripMenuItem5").Enabled;
+                    };
+                    Assert.False(removeState());
+                    Click(main, "formsViewToolStripMenuItem");
+                    Assert.True(removeState());
+                    Click(main, "toolStripMenuItem5");
+                    Assert.False(removeState());
+                    FormsUseCaseController forms = F<FormsUseCaseController>(main, "myFormsController");
+                    Assert.Equal(new[] { "Add a Form" }, Ui.AnswerDialogs(() => Click(main, "addFormToolStripMenuItem")));
+                    Assert.Equal("Schedule B", forms.ActiveFormName);
+                    Click(main, "formErrorsToolStripMenuItem");
+                    Assert.Equal("Form 1040", forms.ActiveFormName);
+                    Click(main, "selectLineToolStripMenuItem"); // the Income line
+                    Click(main, "quickZoomToolStripMenuItem");
+                    Assert.Equal("Form W-2", forms.ActiveFormName);
+                    Click(main, "printMenuItem");
+                    Assert.Single(printed);
                     main.Close();
                 });
             }
