@@ -141,9 +141,28 @@ namespace TurboTax
         static string SHA256Hashing(string input)
         {
             byte[] inputBytes = Encoding.ASCII.GetBytes(input.Replace("-", string.Empty));
-            SHA256CryptoServiceProvider sha256Hashing = new SHA256CryptoServiceProvider();
+            HMACSHA256 sha256Hashing = new HMACSHA256(GetSSNHashKey());
             byte[] hash = sha256Hashing.ComputeHash(inputBytes);
             return BitConverter.ToString(hash).Replace("-", string.Empty);
+        }
+
+        /// <summary>
+        /// A random key made once and kept in the preferences, so that the hash of an SSN cannot be
+        /// found again by hashing every possible SSN.
+        /// </summary>
+        private static byte[] GetSSNHashKey()
+        {
+            IBaseConfiguration preferences = ConfigManager.GetConfiguration(ConfigConst.WntaPreferences);
+            string key = preferences.GetString("TurboTax.App.Metrics.SSNHashKey");
+            if (string.IsNullOrEmpty(key))
+            {
+                byte[] keyBytes = new byte[32];
+                RandomNumberGenerator.Create().GetBytes(keyBytes);
+                key = Convert.ToBase64String(keyBytes);
+                preferences.SetString("TurboTax.App.Metrics.SSNHashKey", key);
+                ConfigManager.Instance.StoreConfiguration(ConfigConst.WntaPreferences, preferences);
+            }
+            return Convert.FromBase64String(key);
         }
 
         private static string GetTaxReturnID()

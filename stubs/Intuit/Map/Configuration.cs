@@ -107,6 +107,11 @@ namespace Intuit.Ctg.Map
             Set(key, value.ToString(CultureInfo.InvariantCulture));
         }
 
+        public void SetString(string key, string value)
+        {
+            Set(key, value);
+        }
+
         /// <summary>Copies the named section's children into a fresh document and runs the XPath there.</summary>
         public string GetSectionValue(string sectionName, string xpath, string defaultValue)
         {

@@ -22,6 +22,8 @@ namespace Intuit.Spc.Foundations.Primary.Config
         void SetBoolean(string key, bool value);
 
         void SetInteger(string key, int value);
+
+        void SetString(string key, string value);
     }
 
     /// <summary>A stored configuration value cannot be read as the asked type.</summary>
