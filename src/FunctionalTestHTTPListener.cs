@@ -30,7 +30,6 @@ namespace TurboTax
         private Type FunctionalTestObjectType = null;
         private MethodInfo methodFunctionalTestRequestHandler = null;
         private static Dictionary<Type, string> ListnerErrors = new Dictionary<Type, string>();
-        private HttpListenerContext clientRequestContext = null;
         
 
         /* Initializes the Functional Test API 
@@ -106,6 +105,9 @@ namespace TurboTax
         {
             Object Response = null;
             byte[] responsebyte;
+            // Each callback keeps its own context, so a request that arrives meanwhile is answered
+            // on its own connection.
+            HttpListenerContext clientRequestContext = null;
             try
             {
                 if (_listener == null || !_listener.IsListening)
@@ -136,6 +138,11 @@ namespace TurboTax
             {
                 Response = LookUpListenerErrors(ex);
                 Console.WriteLine(ex);
+            }
+            // Without a context (the accept itself failed) there is no client to answer.
+            if (clientRequestContext == null)
+            {
+                return;
             }
             // Writing response to the stream.
             responsebyte = System.Text.Encoding.ASCII.GetBytes(Response.ToString());
