@@ -73,8 +73,8 @@ namespace TurboTax
       //Confirm the location values in config are valid;
       Point newPoint = new Point(savedPosition.X, savedPosition.Y);
       // Location is checked against the final size: X 1500 plus width 1024 is 2524, past a
-      // 1920-wide virtual screen, so the window returns to the origin; negative coordinates always
-      // fail.
+      // 1920-wide virtual screen starting at 0, so the window returns to the origin; negative
+      // coordinates pass when a monitor lies left of or above the primary one.
       if (!IsWindowValidLocation(newPoint, newSize))
       {
         //could pick the point closest to the right-on-screen top-left corner.
@@ -108,18 +108,18 @@ namespace TurboTax
     /// <param name="size">Sizeof the window.</param>
     public static bool IsWindowValidLocation(Point loc, Size size)
     {
-      if (loc.X < 0 || loc.Y < 0)
+      if (loc.X < SystemParameters.VirtualScreenLeft || loc.Y < SystemParameters.VirtualScreenTop)
       {
         return false;
       }
 
-      // Compares against the virtual screen's width as an extent measured from zero.
-      if (loc.X + size.Width > SystemParameters.VirtualScreenWidth)
+      // Compares against the virtual screen's right and bottom edges.
+      if (loc.X + size.Width > SystemParameters.VirtualScreenLeft + SystemParameters.VirtualScreenWidth)
       {
         return false;
       }
 
-      if (loc.Y + size.Height > SystemParameters.VirtualScreenHeight)
+      if (loc.Y + size.Height > SystemParameters.VirtualScreenTop + SystemParameters.VirtualScreenHeight)
       {
         return false;
       }
