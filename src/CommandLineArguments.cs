@@ -237,8 +237,6 @@ namespace TurboTax
 
             if (!string.IsNullOrEmpty(commandLineFile))
             {
-                this.SendMetricsForRecoveryFileIOOpen();
-
                 // The progress event goes out before the open command, in the same order as the
                 // recovery path.
                 ProgressEventArgs openTaxReturnProgressEvent = new ProgressEventArgs("openreturn", UserPrompts.OpenFile, true);
