@@ -56,6 +56,11 @@ namespace TurboTax
                             Logger.Instance().Info("SingleInstance.ActivateOriginalInstance assuming that we are already running as another user");
                             return SingleInstanceStates.RunningAsDifferentUser;
                         }
+                        catch (InvalidOperationException)
+                        {
+                            // The process has exited since it was listed, so it is no other instance.
+                            continue;
+                        }
 
                         if (thisProcPath == procPath)
                         {
@@ -81,18 +86,26 @@ namespace TurboTax
         /// </summary>
         private static string ProcessNameOf(Process proc)
         {
-            string commandLine = "/proc/" + proc.Id + "/cmdline";
-            if (proc.ProcessName.StartsWith("mono") && File.Exists(commandLine))
+            try
             {
-                foreach (string arg in File.ReadAllText(commandLine).Split('\0'))
+                string commandLine = "/proc/" + proc.Id + "/cmdline";
+                if (proc.ProcessName.StartsWith("mono") && File.Exists(commandLine))
                 {
-                    if (arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+                    foreach (string arg in File.ReadAllText(commandLine).Split('\0'))
                     {
-                        return Path.GetFileNameWithoutExtension(arg);
+                        if (arg.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+                        {
+                            return Path.GetFileNameWithoutExtension(arg);
+                        }
                     }
                 }
+                return proc.ProcessName;
             }
-            return proc.ProcessName;
+            catch (Exception e) when (e is InvalidOperationException || e is IOException)
+            {
+                // The process has exited since it was listed, so it has no name to match.
+                return string.Empty;
+            }
         }
     }
 }
