@@ -80,7 +80,7 @@ namespace TurboTax
       this.passwordMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.saveToPDFMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
-      this.toolStripMenuItem5 = new System.Windows.Forms.ToolStripMenuItem();
+      this.removeStateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
       this.transferTaxReturnToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.importMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -91,8 +91,8 @@ namespace TurboTax
       this.removeImportToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.toolStripSeparator5 = new System.Windows.Forms.ToolStripSeparator();
       this.printMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.toolStripMenuItem8 = new System.Windows.Forms.ToolStripMenuItem();
-      this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+      this.printTestPageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+      this.electronicFilingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.fileElectronicallyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.checkElectronicFilingStatusToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.printElectronicFilingFormsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -129,8 +129,8 @@ namespace TurboTax
       this.smartWorksheetsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.statusBarToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.liveCommunityToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.viewToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
-      this.liveCommunityToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+      this.homeBaseViewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+      this.homeBaseLiveCommunityToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.formsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.quickZoomToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.removeFormToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -177,7 +177,7 @@ namespace TurboTax
       this.toolStripSeparator11 = new System.Windows.Forms.ToolStripSeparator();
       this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.debugToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-      this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+      this.releaseDebuggingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.showHiddenFormToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.formErrorsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
       this.toolStripSeparator22 = new System.Windows.Forms.ToolStripSeparator();
@@ -590,7 +590,7 @@ namespace TurboTax
             this.fileToolStripMenuItem,
             this.editStripMenuItem,
             this.viewToolStripMenuItem,
-            this.viewToolStripMenuItem1,
+            this.homeBaseViewToolStripMenuItem,
             this.formsToolStripMenuItem,
             this.toolsStripMenuItem,
             this.onlineStripMenuItem,
@@ -613,15 +613,15 @@ namespace TurboTax
             this.passwordMenuItem,
             this.saveToPDFMenuItem,
             this.toolStripSeparator4,
-            this.toolStripMenuItem5,
+            this.removeStateToolStripMenuItem,
             this.toolStripSeparator12,
             this.transferTaxReturnToolStripMenuItem,
             this.importMenuItem,
             this.removeImportToolStripMenuItem,
             this.toolStripSeparator5,
             this.printMenuItem,
-            this.toolStripMenuItem8,
-            this.toolStripMenuItem1,
+            this.printTestPageToolStripMenuItem,
+            this.electronicFilingToolStripMenuItem,
             this.toolStripSeparator1,
             this.recentFilesToolStripMenuItem,
             this.toolStripSeparator2,
@@ -700,14 +700,14 @@ namespace TurboTax
       this.toolStripSeparator4.Size = new System.Drawing.Size(209, 6);
       this.toolStripSeparator4.Tag = "file";
       // 
-      // toolStripMenuItem5
+      // removeStateToolStripMenuItem
       // 
-      this.toolStripMenuItem5.Enabled = false;
-      this.toolStripMenuItem5.Name = "toolStripMenuItem5";
-      this.toolStripMenuItem5.Size = new System.Drawing.Size(212, 22);
-      this.toolStripMenuItem5.Tag = "removeState";
-      this.toolStripMenuItem5.Text = "Remo&ve State/City Return";
-      this.toolStripMenuItem5.Click += new System.EventHandler(this.removeStateCityFormSet);
+      this.removeStateToolStripMenuItem.Enabled = false;
+      this.removeStateToolStripMenuItem.Name = "removeStateToolStripMenuItem";
+      this.removeStateToolStripMenuItem.Size = new System.Drawing.Size(212, 22);
+      this.removeStateToolStripMenuItem.Tag = "removeState";
+      this.removeStateToolStripMenuItem.Text = "Remo&ve State/City Return";
+      this.removeStateToolStripMenuItem.Click += new System.EventHandler(this.removeStateCityFormSet);
       // 
       // toolStripSeparator12
       // 
@@ -788,17 +788,17 @@ namespace TurboTax
       this.printMenuItem.Text = "&Print";
       this.printMenuItem.Click += new System.EventHandler(this.filePrintTaxReturn_Click);
       // 
-      // toolStripMenuItem8
+      // printTestPageToolStripMenuItem
       // 
-      this.toolStripMenuItem8.Name = "toolStripMenuItem8";
-      this.toolStripMenuItem8.Size = new System.Drawing.Size(212, 22);
-      this.toolStripMenuItem8.Tag = "file";
-      this.toolStripMenuItem8.Text = "Print Test Page";
-      this.toolStripMenuItem8.Click += new System.EventHandler(this.filePrintTestPage_Click);
+      this.printTestPageToolStripMenuItem.Name = "printTestPageToolStripMenuItem";
+      this.printTestPageToolStripMenuItem.Size = new System.Drawing.Size(212, 22);
+      this.printTestPageToolStripMenuItem.Tag = "file";
+      this.printTestPageToolStripMenuItem.Text = "Print Test Page";
+      this.printTestPageToolStripMenuItem.Click += new System.EventHandler(this.filePrintTestPage_Click);
       // 
-      // toolStripMenuItem1
+      // electronicFilingToolStripMenuItem
       // 
-      this.toolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+      this.electronicFilingToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileElectronicallyToolStripMenuItem,
             this.checkElectronicFilingStatusToolStripMenuItem,
             this.printElectronicFilingFormsToolStripMenuItem,
@@ -806,11 +806,11 @@ namespace TurboTax
             this.showElectronicFilingStatusHistoryToolStripMenuItem,
             this.showElectronicFilingCustomerServiceMessagesToolStripMenuItem,
             this.alternateElectronicFilingStatusToolStripMenuItem});
-      this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-      this.toolStripMenuItem1.Size = new System.Drawing.Size(212, 22);
-      this.toolStripMenuItem1.Tag = "file";
-      this.toolStripMenuItem1.Text = "&Electronic Filing";
-      this.toolStripMenuItem1.DropDownOpening += new System.EventHandler(this.electronicFilingMenu_DropDownOpening);
+      this.electronicFilingToolStripMenuItem.Name = "electronicFilingToolStripMenuItem";
+      this.electronicFilingToolStripMenuItem.Size = new System.Drawing.Size(212, 22);
+      this.electronicFilingToolStripMenuItem.Tag = "file";
+      this.electronicFilingToolStripMenuItem.Text = "&Electronic Filing";
+      this.electronicFilingToolStripMenuItem.DropDownOpening += new System.EventHandler(this.electronicFilingMenu_DropDownOpening);
       // 
       // fileElectronicallyToolStripMenuItem
       // 
@@ -1123,24 +1123,24 @@ namespace TurboTax
       this.liveCommunityToolStripMenuItem.Text = "Live Community";
       this.liveCommunityToolStripMenuItem.Click += new System.EventHandler(this.liveCommunityToolStripMenuItem_Click);
       // 
-      // viewToolStripMenuItem1
+      // homeBaseViewToolStripMenuItem
       // 
-      this.viewToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.liveCommunityToolStripMenuItem1});
-      this.viewToolStripMenuItem1.Name = "viewToolStripMenuItem1";
-      this.viewToolStripMenuItem1.Size = new System.Drawing.Size(41, 20);
-      this.viewToolStripMenuItem1.Tag = "homeBaseView";
-      this.viewToolStripMenuItem1.Text = "&View";
-      this.viewToolStripMenuItem1.DropDownOpening += new System.EventHandler(this.viewMenuOpening);
+      this.homeBaseViewToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.homeBaseLiveCommunityToolStripMenuItem});
+      this.homeBaseViewToolStripMenuItem.Name = "homeBaseViewToolStripMenuItem";
+      this.homeBaseViewToolStripMenuItem.Size = new System.Drawing.Size(41, 20);
+      this.homeBaseViewToolStripMenuItem.Tag = "homeBaseView";
+      this.homeBaseViewToolStripMenuItem.Text = "&View";
+      this.homeBaseViewToolStripMenuItem.DropDownOpening += new System.EventHandler(this.viewMenuOpening);
       // 
-      // liveCommunityToolStripMenuItem1
+      // homeBaseLiveCommunityToolStripMenuItem
       // 
-      this.liveCommunityToolStripMenuItem1.CheckOnClick = true;
-      this.liveCommunityToolStripMenuItem1.Name = "liveCommunityToolStripMenuItem1";
-      this.liveCommunityToolStripMenuItem1.Size = new System.Drawing.Size(160, 22);
-      this.liveCommunityToolStripMenuItem1.Tag = "liveCommunity";
-      this.liveCommunityToolStripMenuItem1.Text = "Live Community";
-      this.liveCommunityToolStripMenuItem1.Click += new System.EventHandler(this.liveCommunityToolStripMenuItem_Click);
+      this.homeBaseLiveCommunityToolStripMenuItem.CheckOnClick = true;
+      this.homeBaseLiveCommunityToolStripMenuItem.Name = "homeBaseLiveCommunityToolStripMenuItem";
+      this.homeBaseLiveCommunityToolStripMenuItem.Size = new System.Drawing.Size(160, 22);
+      this.homeBaseLiveCommunityToolStripMenuItem.Tag = "liveCommunity";
+      this.homeBaseLiveCommunityToolStripMenuItem.Text = "Live Community";
+      this.homeBaseLiveCommunityToolStripMenuItem.Click += new System.EventHandler(this.liveCommunityToolStripMenuItem_Click);
       // 
       // formsToolStripMenuItem
       // 
@@ -1514,7 +1514,7 @@ namespace TurboTax
       // debugToolStripMenuItem
       // 
       this.debugToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem2,
+            this.releaseDebuggingToolStripMenuItem,
             this.showHiddenFormToolStripMenuItem,
             this.formErrorsToolStripMenuItem,
             this.toolStripSeparator22,
@@ -1531,13 +1531,13 @@ namespace TurboTax
       this.debugToolStripMenuItem.Text = "&Debug";
       this.debugToolStripMenuItem.DropDownOpening += new System.EventHandler(this.debugMenuOpening);
       // 
-      // toolStripMenuItem2
+      // releaseDebuggingToolStripMenuItem
       // 
-      this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-      this.toolStripMenuItem2.Size = new System.Drawing.Size(213, 22);
-      this.toolStripMenuItem2.Tag = "releaseDebugging";
-      this.toolStripMenuItem2.Text = "Release Debugging";
-      this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+      this.releaseDebuggingToolStripMenuItem.Name = "releaseDebuggingToolStripMenuItem";
+      this.releaseDebuggingToolStripMenuItem.Size = new System.Drawing.Size(213, 22);
+      this.releaseDebuggingToolStripMenuItem.Tag = "releaseDebugging";
+      this.releaseDebuggingToolStripMenuItem.Text = "Release Debugging";
+      this.releaseDebuggingToolStripMenuItem.Click += new System.EventHandler(this.releaseDebuggingToolStripMenuItem_Click);
       // 
       // showHiddenFormToolStripMenuItem
       // 

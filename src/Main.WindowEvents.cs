@@ -47,7 +47,7 @@ namespace TurboTax
             Split
         };
 
-        private void toolStripMenuItem2_Click(object sender, EventArgs e)
+        private void releaseDebuggingToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Flips the TaxDebugging flag; a missing key reads as false, so the first click stores
             // true.

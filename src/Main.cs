@@ -116,7 +116,7 @@ namespace TurboTax
 		private System.Windows.Forms.ToolStripMenuItem passwordMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem saveToPDFMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem5;
+		private System.Windows.Forms.ToolStripMenuItem removeStateToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
 		private System.Windows.Forms.ToolStripMenuItem printMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem editStripMenuItem;
@@ -129,7 +129,7 @@ namespace TurboTax
 		private System.Windows.Forms.ToolStripMenuItem overrideToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem addSupportingDetailsToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem markEstimatedToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem8;
+		private System.Windows.Forms.ToolStripMenuItem printTestPageToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem moreAboutThisScreenToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
@@ -219,7 +219,7 @@ namespace TurboTax
 		private System.Windows.Forms.ToolStripMenuItem smartWorksheetsToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem calculatorToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator20;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+		private System.Windows.Forms.ToolStripMenuItem electronicFilingToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem fileElectronicallyToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem checkElectronicFilingStatusToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem printElectronicFilingFormsToolStripMenuItem;
@@ -273,10 +273,10 @@ namespace TurboTax
 		private Infragistics.Win.Misc.UltraButton buttonCalculator;
 		private System.Windows.Forms.ToolStripMenuItem addFormToolStripMenuItem;
 		private System.Windows.Forms.Panel headingPanel;
-		private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
+		private System.Windows.Forms.ToolStripMenuItem releaseDebuggingToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem liveCommunityToolStripMenuItem;
-		private System.Windows.Forms.ToolStripMenuItem viewToolStripMenuItem1;
-		private System.Windows.Forms.ToolStripMenuItem liveCommunityToolStripMenuItem1;
+		private System.Windows.Forms.ToolStripMenuItem homeBaseViewToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem homeBaseLiveCommunityToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem crashManagedbackgroundToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem crashUnmanagedpostMessageToolStripMenuItem;
 		private System.Windows.Forms.ToolStripSeparator toolStripSeparator23;

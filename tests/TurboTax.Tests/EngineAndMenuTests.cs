@@ -99,7 +99,7 @@ namespace TurboTax.Tests
                     Item(main, item).PerformClick();
                     Assert.Equal(DisplayTaxReturnMode.InterviewMode, Mode(main));
                 }
-                foreach (string item in new[] { "toolStripMenuItem8", "fromAccountingSoftwareToolStripMenuItem", "saveToPDFMenuItem",
+                foreach (string item in new[] { "printTestPageToolStripMenuItem", "fromAccountingSoftwareToolStripMenuItem", "saveToPDFMenuItem",
                     "printElectronicFilingFormsToolStripMenuItem", "printElectronicFilingPostmarkToolStripMenuItem", "showElectronicFilingStatusHistoryToolStripMenuItem",
                     "showElectronicFilingCustomerServiceMessagesToolStripMenuItem", "alternateElectronicFilingStatusToolStripMenuItem" })
                 {

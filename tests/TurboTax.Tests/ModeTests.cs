@@ -222,12 +222,12 @@ namespace TurboTax.Tests
                     Func<bool> removeState = () =>
                     {
                         OpenMenu(main, "fileToolStripMenuItem");
-                        return F<ToolStripItem>(main, "toolStripMenuItem5").Enabled;
+                        return F<ToolStripItem>(main, "removeStateToolStripMenuItem").Enabled;
                     };
                     Assert.False(removeState());
                     Click(main, "formsViewToolStripMenuItem");
                     Assert.True(removeState());
-                    Click(main, "toolStripMenuItem5");
+                    Click(main, "removeStateToolStripMenuItem");
                     Assert.False(removeState());
                     FormsUseCaseController forms = F<FormsUseCaseController>(main, "myFormsController");
                     Assert.Equal(new[] { "Add a Form" }, Ui.AnswerDialogs(() => Click(main, "addFormToolStripMenuItem")));
@@ -294,11 +294,11 @@ namespace TurboTax.Tests
             Ui.Run(() =>
             {
                 Main main = Ui.Start();
-                Click(main, "toolStripMenuItem2");
+                Click(main, "releaseDebuggingToolStripMenuItem");
                 Click(main, "useInternalFileDialogsToolStripMenuItem");
                 Assert.True(CommonDialogPromptProxy.UseInternalDialog);
                 OpenMenu(main, "debugToolStripMenuItem");
-                Assert.Equal("RI", Flags(main, false, "R", "toolStripMenuItem2", "I", "useInternalFileDialogsToolStripMenuItem"));
+                Assert.Equal("RI", Flags(main, false, "R", "releaseDebuggingToolStripMenuItem", "I", "useInternalFileDialogsToolStripMenuItem"));
                 main.Close();
             });
         }
