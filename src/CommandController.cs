@@ -18,20 +18,20 @@ namespace TurboTax
 
         public bool CanExecute(string messageKey, System.EventArgs args)
         {
-            bool flag = false;
+            bool canExecute = false;
             // A missing controller is not an error here: the command is simply reported as
             // unavailable.
             if (this.myController != null)
-                flag = this.myController.CanExecute(messageKey, args);
-            return flag;
+                canExecute = this.myController.CanExecute(messageKey, args);
+            return canExecute;
         }
 
         public bool Execute(string messageKey, System.EventArgs args)
         {
-            bool flag = false;
+            bool executed = false;
             if (this.myController != null)
-                flag = this.myController.Execute(messageKey, args);
-            return flag;
+                executed = this.myController.Execute(messageKey, args);
+            return executed;
         }
     }
 }

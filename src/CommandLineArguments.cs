@@ -192,9 +192,7 @@ namespace TurboTax
               new Intuit.Ctg.Map.UI.Wpf.WpfDialogPromptProxy(new Intuit.Ctg.Wte.Service.Reporter.TaxReturnRecoveryDialog(prompt));
 
             // Returns whatever the dialog command yields; the caller casts it to bool.
-            object obj = Intuit.Ctg.Wte.Kernel.ServiceMediator.CommandMediator.Publish("Intuit.Ctg.Wte.Kernel.ServiceCommands.DialogPrompt", wpfDialogPromptProxy, new EventArgs());
-
-            return obj;
+            return Intuit.Ctg.Wte.Kernel.ServiceMediator.CommandMediator.Publish("Intuit.Ctg.Wte.Kernel.ServiceCommands.DialogPrompt", wpfDialogPromptProxy, new EventArgs());
         }
 
         #region Public Methods

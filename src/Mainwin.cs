@@ -125,7 +125,6 @@ namespace TurboTax
                     e.Handled = true;
                 }
             }
-            object overlayVisiblity = myMainViewModel.OverlayVisibility;
         }
 
 

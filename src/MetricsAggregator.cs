@@ -295,11 +295,8 @@ namespace TurboTax
                 if (key != null)
                 {
                     MetricsEventContext context = new MetricsEventContext("ProductInstalled");
-                    object object1 = key.GetValue("InstallDate", string.Empty);
-                    object object2 = key.GetValue("InstallerVersion", string.Empty);
-
-                    string installDate = object1 as string;
-                    string installerVersion = object2 as string;
+                    string installDate = key.GetValue("InstallDate", string.Empty) as string;
+                    string installerVersion = key.GetValue("InstallerVersion", string.Empty) as string;
                     if (!string.IsNullOrEmpty(installDate))
                     {
                         context.EventDetails["InstallationDate"] = installDate;

@@ -46,21 +46,21 @@ public class ValidateK1AttribsViewModel : ViewModelBase
 	private void LoadRunTimeData()
 	{
 		ObservableCollection<K1AttribsValidationResult> observableCollection = new ObservableCollection<K1AttribsValidationResult>();
-		string text = string.Empty;
+		string validationResults = string.Empty;
 		IPdfPrintService pdfPrintService = Ioc.TryResolve<IPdfPrintService>();
 		if (pdfPrintService != null)
 		{
-			text = pdfPrintService.K1AttribValidationResult;
+			validationResults = pdfPrintService.K1AttribValidationResult;
 		}
-		if (!string.IsNullOrEmpty(text))
+		if (!string.IsNullOrEmpty(validationResults))
 		{
-			string[] array = text.Split('~');
-			foreach (string obj in array)
+			string[] formSetResults = validationResults.Split('~');
+			foreach (string formSetResult in formSetResults)
 			{
-				string[] array2 = obj.Split(':');
-				if (array2.Length == 2)
+				string[] idAndResult = formSetResult.Split(':');
+				if (idAndResult.Length == 2)
 				{
-					observableCollection.Add(new K1AttribsValidationResult(array2[0], array2[1]));
+					observableCollection.Add(new K1AttribsValidationResult(idAndResult[0], idAndResult[1]));
 				}
 			}
 		}
